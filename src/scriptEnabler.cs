@@ -1,0 +1,38 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class scriptEnabler : MonoBehaviour
+{
+	public MonoBehaviour[] myScripts;
+    
+	public virtual void  Start()
+	{
+	}
+    
+	public virtual void  Update()
+	{
+	}
+    
+	/// <summary>
+	/// Only enables the listed scripts; it never disables them, so repeated calls make no
+	/// difference.
+	/// </summary>
+	public virtual void  enableMe()
+	{
+		{
+			int i = 0;
+			MonoBehaviour[] scripts = this.myScripts;
+			for (int count = scripts.Length; i < count; i ++)
+			{
+			MonoBehaviour script = scripts[i];
+			script.enabled = true;
+			}
+		}
+	}
+    
+	public virtual void  Main()
+	{
+	}
+}
