@@ -7,9 +7,171 @@ using UnityEngine;
 // on each path use. Registered in build order.
 public static class Scenes
 {
+	// Where the advert servers of the scenes point: the ad server stand-in on this machine.
+	public static string adServerURL = "http://127.0.0.1:1/";
+
 	public static void Register()
 	{
+		Player.AddScene("Monster_Selection", MonsterSelection);
+		Player.AddScene("loadlevelscene", LoadLevelScene);
 		foreach (string lane in publicVars.laneNames) Player.AddScene(lane, Lane);
+		Player.AddScene("Bowling_Final_Ceremony", Ceremony);
+	}
+
+	// The first scene: the game modes, the monster carousel with its camera rig, the details and the shop.
+	public static void MonsterSelection()
+	{
+		Add<startScript>(Obj("Start"));
+		Add<myTimeScript>(Obj("Time"));
+		GameObject music = Obj("Music");
+		Add<Music>(music, m => { m.myAudioSource = Add<AudioSource>(music); m.mySongs = Enumerable.Range(0, 5).Select(i => Sound("song" + i)).ToArray(); });
+		GameObject sound = Obj("SoundSwitch");
+		Add<soundSwitch>(sound, s => { s.myOnSymbol = Obj("SoundOn", sound); s.myOffSymbol = Obj("SoundOff", sound); });
+		GameObject musicSwitch = Obj("MusicSwitch");
+		Add<musicSwitch>(musicSwitch, s => { s.myOnSymbol = Obj("MusicOn", musicSwitch); s.myOffSymbol = Obj("MusicOff", musicSwitch); });
+		sceneBlendScript blend = Blend("Blend");
+
+		GameObject camX = Obj("CamX", null, 8, 0, -10);
+		GameObject camY = Obj("CamY", camX);
+		GameObject camObject = Obj("Camera", camY);
+		Camera cam = Add<Camera>(camObject);
+		GameObject camCollider = Obj("CamCollider", camY, 100, 0, 11);
+		Add<Rigidbody>(camCollider, r => { r.isKinematic = true; r.useGravity = false; });
+		Box(camCollider, 14, 6, 2, true);
+
+		GameObject ui = Obj("UI");
+		UILabel chooseSign = Label("ChooseSign", "", ui);
+		GameObject[] signs = Enumerable.Range(1, 4).Select(i => Off(Obj("Player" + i + "Sign", ui))).ToArray();
+		GameObject modes = Obj("GameModes", ui);
+		Add<playmodeManager>(modes, m =>
+		{
+			m.myBlender = blend.gameObject;
+			m.chooseCharSign = chooseSign;
+			m.player1Sign = signs[0]; m.player2Sign = signs[1]; m.player3Sign = signs[2]; m.player4Sign = signs[3];
+			m.playerBtns = Enumerable.Range(2, 3).Select(i => Obj(i + "PlayersBtn", modes)).ToArray();
+			m.playerGrey = Enumerable.Range(2, 3).Select(i => Obj(i + "PlayersGrey", modes)).ToArray();
+			m.myCameraX = camX;
+			m.smallTooltip = Label("SmallTooltip", "", modes);
+		});
+
+		GameObject shop = Obj("CoinsShop", ui);
+		sceneBlendScript shopBG = Blend("ShopBG", false);
+		Add<sceneBlendScript>(shop, b => { b.blendSprites = new[] { Off(Obj("ShopPanel", shop)) }; b.autoBlendOut = false; });
+		Add<moreCoinsManager>(shop, m => { m.myBG = shopBG.gameObject; m.myPlaymodeManager = modes; });
+
+		GameObject description = Obj("Description", ui);
+		sceneBlendScript descriptionBG = Blend("DescriptionBG", false);
+		GameObject tip = Obj("CantAffordTooltip", description);
+		Add<tooltip>(tip, t => { t.tooltipName = "cantAfford"; t.myBackground = Off(Obj("TooltipBG", description)); });
+		Off(tip);
+		Add<monsterDescriptionManager>(description, d =>
+		{
+			d.myAcceptButton = Off(Obj("AcceptBtn", description));
+			d.myBuyButton = Off(Obj("BuyBtn", description));
+			d.myNameLabel = Label("MonsterName", "CRAZY MONSTER", description);
+			d.myPriceLabel = Label("Price", "", description);
+			Off(d.myPriceLabel.gameObject);
+			d.myCancelButton = Off(Obj("CancelBtn", description));
+			d.myNameObject = Off(Obj("NameInput", description));
+			d.myEnterNameText = Off(Obj("EnterName", description));
+			d.standardName = Off(Obj("StandardName", description));
+			d.myMoreCoinsMenu = shop;
+			d.myBackGround = descriptionBG.gameObject;
+			d.blendPanel = blend.gameObject;
+			d.myPurchaseDoneImage = Off(Obj("PurchaseDone", description));
+			d.myAttributes = Off(Obj("Attributes", description));
+			d.player1Sign = signs[0]; d.player2Sign = signs[1]; d.player3Sign = signs[2]; d.player4Sign = signs[3];
+			d.cantAffordTT = tip;
+			d.chooseCharSign = chooseSign;
+			d.myCam = camObject;
+			d.myCamX = camX;
+		});
+
+		Add<selectionCamXScript>(camX, x => { x.myZCam = camObject; x.minSlideX = -63.7f; x.maxSlideX = 8; x.mainMenuPos = 0; x.gameModeManager = modes; });
+		Add<selectionCamYScript>(camY, y => { y.upperPos = 0.6f; y.lowerPos = -0.6f; });
+		Add<selectionCamZScript>(camObject, z => { z.myStartZ = -10; z.myEndZ = -7; z.myUI = description; });
+
+		GameObject prefab = Obj("Monster");
+		Box(prefab, 1, 1.2f, 1);
+		AnimationClip idle = Clip("idle");
+		AnimationClip[] clips = { Clip("select"), Clip("accept"), Clip("purchase"), Clip("cancel"), Clip("notPossible"), Clip("special") };
+		GameObject model = Animated("Model", prefab, clips.Prepend(idle).ToArray());
+		Add<Renderer>(model);
+		Add<textureManager>(prefab, t => t.theTextureObject = model);
+		Add<monsterSelectScript>(prefab, m =>
+		{
+			m.myAction = "startZDrive";
+			m.myAvailableGO = Obj("Available", prefab);
+			m.myAnimObject = model;
+			m.idleAnim = idle;
+			m.selectAnim = new[] { clips[0] }; m.acceptAnim = new[] { clips[1] }; m.purchaseAnim = new[] { clips[2] };
+			m.cancelAnim = new[] { clips[3] }; m.notPossibleAnim = new[] { clips[4] }; m.specialIdleAnims = new[] { clips[5] };
+			m.selectSound = new[] { Sound("select") }; m.notPossibleSound = new[] { Sound("notPossible") };
+			m.acceptSound = new[] { Sound("accept") }; m.purchaseSound = new[] { Sound("purchase") };
+			m.dumAud = Add<AudioSource>(prefab);
+			m.myShowObjects = new[] { model };
+		});
+		Add<monsterDisappearManager>(prefab, d => d.myRenderer = new[] { prefab });
+		Player.MakePrefab(prefab);
+		Add<selectionLoadManager>(Obj("Monsters"), l => { l.myCopyObject = prefab; l.myCameraCollider = camCollider; l.myCamera = cam; l.myMonsterDescription = description; });
+	}
+
+	// Between scenes: asks the ad server which advert to show, shows it, then activates publicVars.myNextScene.
+	public static void LoadLevelScene()
+	{
+		Add<myTimeScript>(Obj("Time"));
+		Camera cam = MainCamera(0, 0, -10);
+		sceneBlendScript blend = Blend("Blend");
+		advertisementManager.myAdvertServerURL = adServerURL + "advertHandler.php";
+		advertisementManager.myAdvertServerURLAlt = adServerURL + "advert/advertHandler.php";
+		GameObject advert = Obj("Advert");
+		GameObject content = Obj("AdvertContent", advert);
+		Add<Renderer>(content);
+		Box(content, 8, 6, 1);
+		AnimationClip open = Clip("open"), close = Clip("close");
+		Add<Animation>(content, a => { a.AddClip(open, "open"); a.AddClip(close, "close"); });
+		Add<actionURL>(content, a => a.GUI_CAM = cam);
+		Add<loadNextAd>(content, l => { l.myAdObject = advert; l.myOpenAnim = open; l.myCloseAnim = close; });
+		GameObject fallback = Obj("AdvertFallback", advert);
+		Add<advertisementManager>(advert, a => { a.myCamera = cam; a.myContentGO = content; a.myFallbackGO = fallback; a.loadOnStart = false; });
+		GameObject loader = Obj("Loader");
+		Add<sceneLoadBehaviour>(loader, l =>
+		{
+			l.myServerURL = adServerURL + "whichAdReturn.php";
+			l.myFallbackServerURL = adServerURL + "advert/whichAdReturn.php";
+			l.myBlend = blend.gameObject;
+			l.myAdvertObject = advert;
+			l.myFirstProgress = Obj("Progress", loader);
+			l.myMirrorProgress = Obj("MirrorProgress", loader);
+		});
+	}
+
+	// After the fifth round: the players ranked, the camera's clip, sharing, and the way to the next lane.
+	public static void Ceremony()
+	{
+		Add<myTimeScript>(Obj("Time"));
+		sceneBlendScript blend = Blend("Blend");
+		AnimationClip few = Clip("camFew"), four = Clip("camFour");
+		GameObject cam = Animated("Camera", null, few, four);
+		Add<Camera>(cam);
+		Add<shareManager>(Obj("Share"), s => { s.fb_app_link = "http://127.0.0.1/app"; s.tw_app_link = "http://127.0.0.1/app"; });
+		GameObject panel = Obj("Ceremony");
+		Add<bowlingCeremonyPanel>(panel, c =>
+		{
+			c.sceneBlender = blend.gameObject;
+			c.monsterObject = Enumerable.Range(1, 4).Select(i =>
+			{
+				GameObject m = Obj("Monster" + i, panel);
+				Add<Renderer>(m);
+				Add<textureManager>(m, t => t.theTextureObject = m);
+				return m;
+			}).ToArray();
+			c.monsterNameLabel = Enumerable.Range(1, 4).Select(i => Label("Name" + i, "", panel)).ToArray();
+			c.monsterNamePoints = Enumerable.Range(1, 4).Select(i => Label("Points" + i, "", panel)).ToArray();
+			c.camAnim1_2_3 = few;
+			c.camAnim4 = four;
+			c.myCam = cam;
+		});
 	}
 
 	// Helpers for building a scene.

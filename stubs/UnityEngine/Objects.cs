@@ -41,6 +41,12 @@ namespace UnityEngine
 			return Instantiate(original, source.transform.position, source.transform.rotation);
 		}
 
+		// Host side: the scripts of a type on active scene objects.
+		public static T[] FindObjectsOfType<T>() where T : Component
+		{
+			return Player.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToArray();
+		}
+
 		public static void Destroy(Object obj) { Destroy(obj, 0); }
 
 		public static void Destroy(Object obj, float t)
@@ -109,6 +115,7 @@ namespace UnityEngine
 
 		public T GetComponent<T>() where T : class { return components.OfType<T>().FirstOrDefault(); }
 		public Component GetComponent(Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }
+		public T[] GetComponents<T>() where T : class { return components.OfType<T>().ToArray(); }
 
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
