@@ -23,16 +23,22 @@ public static class Program
 	// The ad server stand-in on a free port of this machine, the scenes pointed at it, and scene 0 loaded.
 	public static AdServer Begin()
 	{
-		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-		probe.Start();
-		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-		probe.Stop();
-		AdServer server = new AdServer(port);
+		AdServer server = new AdServer(FreePort());
 		Scenes.adServerURL = server.baseURL;
 		Scenes.Register();
 		Application.LoadLevel(0);
 		Player.Run(1, frame);
 		return server;
+	}
+
+	// A port of 127.0.0.1 that nothing listens on.
+	public static int FreePort()
+	{
+		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+		probe.Start();
+		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		return port;
 	}
 
 	// One line of the player's input, with the frames that its gesture or wait takes.

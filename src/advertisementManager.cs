@@ -248,7 +248,7 @@ public class advertisementManager : MonoBehaviour
 		else
 		{
 			formText = w.text;
-			string[] testText = new string[4];
+			string[] testText = new string[6];
 			int i = 0;
 			int si = 0;
 			int j = 0;

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -14,12 +15,22 @@ public abstract class Game : IDisposable
 	protected Game()
 	{
 		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", prefsFile);
-		Player.Reset();
-		foreach (Type t in typeof(publicVars).Assembly.GetTypes().Where(t => t.TypeInitializer != null))
-			t.TypeInitializer.Invoke(null, null);
+		Restart();
 	}
 
-	public void Dispose() { File.Delete(prefsFile); }
+	// The game's static fields as they stand at load, copied so that no test sees another's.
+	static readonly (FieldInfo field, object value)[] statics = typeof(publicVars).Assembly.GetTypes()
+		.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+		.Where(f => !f.IsLiteral && !f.IsInitOnly).Select(f => (f, Copy(f.GetValue(null)))).ToArray();
+
+	static object Copy(object value)
+	{
+		if (value is ICloneable c) return c.Clone();
+		if (value != null && value.GetType().IsGenericType && value is System.Collections.IEnumerable) return Activator.CreateInstance(value.GetType(), value);
+		return value;
+	}
+
+	public virtual void Dispose() { File.Delete(prefsFile); }
 
 	// A new object holding one script, woken as the engine wakes it.
 	protected static T Make<T>(string name = null) where T : Component, new()
@@ -27,10 +38,10 @@ public abstract class Game : IDisposable
 		return new GameObject(name ?? typeof(T).Name).AddComponent<T>();
 	}
 
+	// A new process of the game: the engine empty, the statics as at load, the save kept.
 	protected static void Restart()
 	{
 		Player.Reset();
-		foreach (Type t in typeof(publicVars).Assembly.GetTypes().Where(t => t.TypeInitializer != null))
-			t.TypeInitializer.Invoke(null, null);
+		foreach (var s in statics) s.field.SetValue(null, Copy(s.value));
 	}
 }

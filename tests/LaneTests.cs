@@ -51,4 +51,95 @@ public class LaneTests : Game
 		Assert.Equal(200 + 25 + publicVars.pins, publicVars.myCoins);
 		Assert.Equal("Round 1/5", Text("RoundLabel"));
 	}
+
+	void Throw()
+	{
+		Swipe(512, 100, 512, 360);
+		Player.Run(5);
+	}
+
+	[Fact]
+	public void a_tap_or_a_first_downward_drag_does_not_launch()
+	{
+		LoadLane();
+		laneSelect.SendMessage("playLane");
+		Vector3 start = GameObject.Find("Sphere").transform.position;
+		Swipe(512, 300, 515, 310);
+		Swipe(512, 360, 512, 100);
+		Player.Run(3);
+		Assert.Equal(start, GameObject.Find("Sphere").transform.position);
+		Assert.False(results.activeSelf);
+	}
+
+	[Fact]
+	public void hitting_the_back_wall_at_speed_is_a_crash()
+	{
+		LoadLane();
+		GameObject.Find("Sphere").rigidbody.drag = 0;
+		GameObject.Find("BackWall").transform.position = new Vector3(0, 2, 110);
+		GameObject.Find("Floor").transform.localScale = new Vector3(1, 1, 3);
+		laneSelect.SendMessage("playLane");
+		foreach (GameObject pin in GameObject.Find("Playground").GetComponent<playgroundManager>().myPins) pin.SetActive(false);
+		Throw();
+		Assert.True(results.activeSelf);
+		Assert.Equal(1, PlayerPrefs.GetInt("achievement_headache_paid"));
+	}
+
+	[Fact]
+	public void continuing_after_a_win_plays_the_next_round_and_after_the_fifth_the_ceremony()
+	{
+		LoadLane();
+		laneSelect.SendMessage("playLane");
+		for (int round = 0; round < 5; round++)
+		{
+			Assert.Equal(round, publicVars.round);
+			Throw();
+			Assert.True(results.activeSelf);
+			results.SendMessage("continuePressed");
+			Assert.False(round < 4 && results.activeSelf);
+		}
+		Player.Run(1.1f);
+		Assert.Equal("Bowling_Final_Ceremony", Application.loadedLevelName);
+		Assert.Equal(PlayerPrefs.GetInt("Lane_0_highscore"), Enumerable.Range(0, 5).Sum(i => PlayerPrefs.GetInt("0round_" + i + "_points")));
+	}
+
+	[Fact]
+	public void lanes()
+	{
+		LoadLane(coins: 300);
+		Assert.Equal("Garden Bowl", Text("LaneName"));
+		laneSelect.SendMessage("nextLane");
+		Player.Run(1.1f);
+		Assert.Equal("Lane03", Application.loadedLevelName);
+		laneSelect = GameObject.Find("LaneSelect");
+		Assert.Equal("200", Text("LanePrice"));
+		Assert.True(GameObject.Find("BuyBtn").activeSelf);
+		laneSelect.SendMessage("buyLane");
+		Assert.Equal(100, publicVars.myCoins);
+		Assert.Equal(1, PlayerPrefs.GetInt("Lane_1_unlocked"));
+		Assert.True(GameObject.Find("PlayBtn").activeSelf);
+		laneSelect.SendMessage("playLane");
+		Assert.Equal(1, PlayerPrefs.GetInt("achievement_lane_1_played_paid"));
+	}
+
+	[Fact]
+	public void buying_a_lane_short_of_coins_opens_the_shop()
+	{
+		LoadLane(coins: 50);
+		publicVars.lastLane = 7;
+		laneSelect.SendMessage("buyLane");
+		Assert.True(GameObject.Find("CoinsShop").GetComponent<moreCoinsManager>().isActivated);
+		Assert.Equal(50, publicVars.myCoins);
+		Assert.Equal(0, PlayerPrefs.GetInt("Lane_7_unlocked"));
+	}
+
+	[Fact]
+	public void the_previous_lane_of_the_first_is_the_last()
+	{
+		LoadLane();
+		laneSelect.SendMessage("prevLane");
+		Player.Run(1.1f);
+		Assert.Equal("Lane08", Application.loadedLevelName);
+		Assert.Equal(7, PlayerPrefs.GetInt("lastLane"));
+	}
 }
