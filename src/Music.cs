@@ -83,9 +83,8 @@ public class Music : MonoBehaviour {
 	}
 	
 	void changeMusic(int newMusic){
-		// Only larger values are undone here; songNum equal to the array length falls to the check
-		// below and is never applied.
-		if(publicVars.songNum>mySongs.Length){publicVars.songNum = mySongNum;return;}
+		// A songNum past the last song is undone.
+		if(publicVars.songNum>=mySongs.Length){publicVars.songNum = mySongNum;return;}
 		if(newMusic < mySongs.Length){
 			myAudioSource.clip = mySongs[newMusic];
 			mySongNum = newMusic;

@@ -66,8 +66,8 @@ using System.Collections;
 			for (;i<publicVars.playerNum;i++) {
 			monsterObject[i].SendMessage("changeTexture",PlayerPrefs.GetInt(playerNum[i]+"MonsterID",0),SendMessageOptions.DontRequireReceiver);
 			monsterNamePoints[i].text=playerPoints[playerNum[i]].ToString();
-			// Falls back to "PLAYER n" using the zero-based player index.
-			monsterNameLabel[i].text=PlayerPrefs.GetString("monster_"+PlayerPrefs.GetInt(playerNum[i]+"MonsterID",0)+"_name","PLAYER "+playerNum[i]);
+			// Falls back to "PLAYER n", counting players from 1.
+			monsterNameLabel[i].text=PlayerPrefs.GetString("monster_"+PlayerPrefs.GetInt(playerNum[i]+"MonsterID",0)+"_name","PLAYER "+(playerNum[i]+1));
 			}
 			
 			StartCoroutine(delayAnim());

@@ -239,16 +239,14 @@ public class bowlingPauseScreen : MonoBehaviour {
                         else
                             myPlusLabel.text = "+" + (publicVars.earnedCoins + ((i+1) * 3));
                     }
+                }
 
-                    // Strike achievements sit inside the stars > 0 block, so a strike with no
-                    // stars never reaches the zero-star case here.
                     if (publicVars.pins == 10){
                         if(publicVars.stars == 0) achievementManager.strikeAchievement();
                         if (publicVars.stars == 1) achievementManager.bronzenStrikeAchievement();
                         if (publicVars.stars == 2) achievementManager.silverStrikeAchievement();
                         if (publicVars.stars == 3) achievementManager.goldenStrikeAchievement();
                     }
-                }
 
                 if (publicVars.round == 4) {
                     bool run = true;

@@ -22,9 +22,8 @@ public class randomHappening : MonoBehaviour {
 
 	void testnow(){
 		nextTest = myTimeScript.myRealTime + updateRate;
-		// The <= on integers 0..99 adds one extra step: probability .05 passes on 0..5, six values
-		// out of 100.
-		if(Random.Range(0,100)<=(100)*probability){
+		// Probability .05 passes on 0..4, five values out of 100.
+		if(Random.Range(0,100)<(100)*probability){
 			foreach(GameObject child in instantiateGO){
 				Instantiate(child,transform.position,child.transform.rotation);
 			}

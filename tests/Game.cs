@@ -45,3 +45,43 @@ public abstract class Game : IDisposable
 		foreach (var s in statics) s.field.SetValue(null, Copy(s.value));
 	}
 }
+
+// A lane loaded after the game's first start, as the player reaches it.
+public abstract class OnLane : Game
+{
+	protected GameObject laneSelect, resultScreen;
+
+	// The game's first start, then the lane as its scene loads, with one frame for the scripts' Start.
+	protected void LoadLane(int coins = -1)
+	{
+		Make<startScript>();
+		if (coins >= 0) publicVars.setCoins(coins);
+		Scenes.Register();
+		Application.LoadLevel("Lane01");
+		Player.Frame();
+		Player.Frame();
+		laneSelect = GameObject.Find("LaneSelect");
+		resultScreen = GameObject.Find("Playground").GetComponent<playgroundManager>().myResultScreen;
+	}
+
+	protected static void Swipe(float x1, float y1, float x2, float y2)
+	{
+		Player.SetMouse(new Vector3(x1, y1, 0), true);
+		Player.Frame();
+		for (int i = 1; i <= 9; i++)
+		{
+			Player.SetMouse(new Vector3(x1 + (x2 - x1) * i / 9, y1 + (y2 - y1) * i / 9, 0), true);
+			Player.Frame();
+		}
+		Player.SetMouse(new Vector3(x2, y2, 0), false);
+		Player.Frame();
+	}
+
+	protected static string Text(string name) { return GameObject.Find(name).GetComponent<UILabel>().text; }
+
+	protected static void Throw()
+	{
+		Swipe(512, 100, 512, 360);
+		Player.Run(5);
+	}
+}

@@ -2,38 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class LaneTests : Game
+public class LaneTests : OnLane
 {
-	GameObject laneSelect, results;
-
-	// The game's first start, then the lane as its scene loads, with one frame for the scripts' Start.
-	void LoadLane(int coins = -1)
-	{
-		Make<startScript>();
-		if (coins >= 0) publicVars.setCoins(coins);
-		Scenes.Register();
-		Application.LoadLevel("Lane01");
-		Player.Frame();
-		Player.Frame();
-		laneSelect = GameObject.Find("LaneSelect");
-		results = GameObject.Find("Playground").GetComponent<playgroundManager>().myResultScreen;
-	}
-
-	static void Swipe(float x1, float y1, float x2, float y2)
-	{
-		Player.SetMouse(new Vector3(x1, y1, 0), true);
-		Player.Frame();
-		for (int i = 1; i <= 9; i++)
-		{
-			Player.SetMouse(new Vector3(x1 + (x2 - x1) * i / 9, y1 + (y2 - y1) * i / 9, 0), true);
-			Player.Frame();
-		}
-		Player.SetMouse(new Vector3(x2, y2, 0), false);
-		Player.Frame();
-	}
-
-	static string Text(string name) { return GameObject.Find(name).GetComponent<UILabel>().text; }
-
 	[Fact]
 	public void throw_()
 	{
@@ -42,7 +12,7 @@ public class LaneTests : Game
 		Swipe(512, 100, 512, 360);
 		Player.Run(8);
 		Assert.Empty(Player.errors);
-		Assert.True(results.activeSelf);
+		Assert.True(resultScreen.activeSelf);
 		Assert.True(publicVars.isFinished);
 		Assert.InRange(publicVars.pins, 1, 10);
 		Assert.Equal(publicVars.pins * 10, publicVars.points);
@@ -50,12 +20,6 @@ public class LaneTests : Game
 		Assert.Equal(publicVars.points.ToString(), Text("Round1"));
 		Assert.Equal(200 + 25 + publicVars.pins, publicVars.myCoins);
 		Assert.Equal("Round 1/5", Text("RoundLabel"));
-	}
-
-	void Throw()
-	{
-		Swipe(512, 100, 512, 360);
-		Player.Run(5);
 	}
 
 	[Fact]
@@ -68,7 +32,7 @@ public class LaneTests : Game
 		Swipe(512, 360, 512, 100);
 		Player.Run(3);
 		Assert.Equal(start, GameObject.Find("Sphere").transform.position);
-		Assert.False(results.activeSelf);
+		Assert.False(resultScreen.activeSelf);
 	}
 
 	[Fact]
@@ -81,7 +45,7 @@ public class LaneTests : Game
 		laneSelect.SendMessage("playLane");
 		foreach (GameObject pin in GameObject.Find("Playground").GetComponent<playgroundManager>().myPins) pin.SetActive(false);
 		Throw();
-		Assert.True(results.activeSelf);
+		Assert.True(resultScreen.activeSelf);
 		Assert.Equal(1, PlayerPrefs.GetInt("achievement_headache_paid"));
 	}
 
@@ -94,9 +58,9 @@ public class LaneTests : Game
 		{
 			Assert.Equal(round, publicVars.round);
 			Throw();
-			Assert.True(results.activeSelf);
-			results.SendMessage("continuePressed");
-			Assert.False(round < 4 && results.activeSelf);
+			Assert.True(resultScreen.activeSelf);
+			resultScreen.SendMessage("continuePressed");
+			Assert.False(round < 4 && resultScreen.activeSelf);
 		}
 		Player.Run(1.1f);
 		Assert.Equal("Bowling_Final_Ceremony", Application.loadedLevelName);
