@@ -122,13 +122,13 @@ public static class Program
 		return new Vector3(Screen.width / 2f + Vector3.Dot(d, cam.transform.right) / k, Screen.height / 2f + Vector3.Dot(d, cam.transform.up) / k, 0);
 	}
 
-	// A press, a move over 0.3 s when the points differ, and a release.
+	// A press, a move over 0.3 s when the points differ, and a release at the end point, still moving.
 	static void Press(Vector3 from, Vector3 to)
 	{
 		Player.SetMouse(from, true);
 		Player.Frame(frame);
 		if (from != to)
-			for (int i = 1; i <= 9; i++)
+			for (int i = 1; i < 9; i++)
 			{
 				Player.SetMouse(from + (to - from) * (i / 9f), true);
 				Player.Frame(frame);
