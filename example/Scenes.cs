@@ -242,6 +242,7 @@ public static class Scenes
 
 		GameObject ground = Obj("Playground");
 		playgroundManager playground = Add<playgroundManager>(ground);
+		Add<pauseObjectController>(ground);
 		Box(Obj("Floor", ground, 0, -0.5f, 30), 20, 1, 100);
 		Box(Obj("BackWall", ground, 0, 2, 50), 20, 4, 1);
 
