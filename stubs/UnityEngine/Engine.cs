@@ -24,7 +24,7 @@ namespace UnityEngine
 		internal static void Reset() { time = 0; deltaTime = 0; realtimeSinceStartup = 0; timeScale = 1; }
 	}
 
-	public enum KeyCode { None, Escape, LeftArrow, RightArrow, UpArrow, DownArrow, Space, Return, Backspace }
+	public enum KeyCode { None, Escape, LeftArrow, RightArrow }
 
 	public static class Input
 	{
@@ -47,7 +47,6 @@ namespace UnityEngine
 		public static Vector3 mousePosition { get { return mouse; } }
 		public static bool GetMouseButton(int button) { return button == 0 && mouseNow; }
 		public static bool GetKey(KeyCode key) { return keysNow.Contains(key); }
-		public static bool GetKeyDown(KeyCode key) { return keysNow.Contains(key) && !keysLastFrame.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return !keysNow.Contains(key) && keysLastFrame.Contains(key); }
 	}
 

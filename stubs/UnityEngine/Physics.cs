@@ -39,7 +39,6 @@ namespace UnityEngine
 			else if (mode == ForceMode.VelocityChange) velocity += force;
 			else velocity += force / (mode == ForceMode.Force ? mass : 1) * Time.deltaTime;
 		}
-		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
 
 		internal Vector3 Frozen(Vector3 v)
 		{
