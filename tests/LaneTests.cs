@@ -5,7 +5,7 @@ using Xunit;
 public class LaneTests : OnLane
 {
 	[Fact]
-	public void throw_()
+	public void @throw()
 	{
 		LoadLane();
 		laneSelect.SendMessage("playLane");
