@@ -19,7 +19,6 @@ public class CeremonyTests : Game
 		Player.Frame();
 	}
 
-	static string Text(string name) { return GameObject.Find(name).GetComponent<UILabel>().text; }
 
 	[Fact]
 	public void ceremony()

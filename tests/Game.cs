@@ -38,6 +38,8 @@ public abstract class Game : IDisposable
 		return new GameObject(name ?? typeof(T).Name).AddComponent<T>();
 	}
 
+	protected static string Text(string name) { return GameObject.Find(name).GetComponent<UILabel>().text; }
+
 	// A new process of the game: the engine empty, the statics as at load, the save kept.
 	protected static void Restart()
 	{
@@ -76,8 +78,6 @@ public abstract class OnLane : Game
 		Player.SetMouse(new Vector3(x2, y2, 0), false);
 		Player.Frame();
 	}
-
-	protected static string Text(string name) { return GameObject.Find(name).GetComponent<UILabel>().text; }
 
 	protected static void Throw()
 	{

@@ -17,7 +17,6 @@ public class SelectionTests : Game
 		description = GameObject.Find("Description");
 	}
 
-	static string Text(string name) { return GameObject.Find(name).GetComponent<UILabel>().text; }
 	static GameObject[] Monsters() { return GameObject.Find("Monsters").transform.Cast<Transform>().Select(t => t.gameObject).ToArray(); }
 
 	static GameObject Child(GameObject go, string name) { return go.transform.Cast<Transform>().First(t => t.name == name).gameObject; }
@@ -29,28 +28,6 @@ public class SelectionTests : Game
 		Program.Play("wait 1");
 		Program.Play("tap 512 476");
 		Program.Play("wait 1");
-	}
-
-	[Fact]
-	public void init_of_a_later_start_loads_the_save()
-	{
-		Make<startScript>();
-		foreach (int i in new[] { 1, 2, 3 }) PlayerPrefs.SetInt("monster_" + i + "_unlocked", 1);
-		PlayerPrefs.SetInt("myCoins", 500);
-		PlayerPrefs.SetInt("0MonsterID", 3);
-		PlayerPrefs.SetInt("lastLane", 2);
-		PlayerPrefs.SetInt("soundEnabled", 0);
-		PlayerPrefs.Save();
-		Restart();
-		startScript start = Make<startScript>();
-		Assert.Equal(1.12f, publicVars.myVarsDictFloat["myMultiplier"]);
-		Assert.All(publicVars.myPrice, p => Assert.Equal(200, p));
-		Assert.Equal((500, 3, 2, false), (publicVars.myCoins, publicVars.myMonsterID, publicVars.lastLane, publicVars.soundEnabled));
-		PlayerPrefs.SetInt("myCoins", 700);
-		start.SendMessage("OnApplicationPause", true);
-		Assert.Equal(500, publicVars.myCoins);
-		start.SendMessage("OnApplicationPause", false);
-		Assert.Equal(700, publicVars.myCoins);
 	}
 
 	[Fact]

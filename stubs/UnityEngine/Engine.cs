@@ -87,19 +87,14 @@ namespace UnityEngine
 
 		internal static void Reset() { targetFrameRate = -1; loadedLevel = -1; loadedLevelName = ""; openedURLs.Clear(); }
 
-		public static void LoadLevel(int index)
-		{
-			if (index < 0 || index >= Player.scenes.Count) { Debug.LogError("Level " + index + " couldn't be loaded because it has not been added to the build settings."); return; }
-			Player.pendingScene = Player.scenes[index].Key;
-		}
+		public static void LoadLevel(int index) { LoadLevel(index >= 0 && index < Player.scenes.Count ? Player.scenes[index].Key : "#" + index); }
 
-		public static void LoadLevel(string name) { Player.RequestLoad(name); }
+		public static void LoadLevel(string name) { if (Player.Known(name)) Player.pendingScene = name; }
 
 		public static AsyncOperation LoadLevelAsync(string name)
 		{
 			AsyncOperation op = new AsyncOperation { scene = name, frame = Player.frameCount };
-			if (Player.SceneIndex(name) < 0) Debug.LogError("Level '" + name + "' couldn't be loaded because it has not been added to the build settings.");
-			else Player.pendingAsync = op;
+			if (Player.Known(name)) Player.pendingAsync = op;
 			return op;
 		}
 

@@ -119,15 +119,12 @@ namespace UnityEngine
 
 		internal static int SceneIndex(string name) { return scenes.FindIndex(s => s.Key == name); }
 
-		internal static bool RequestLoad(string name)
+		// An unknown scene is logged, as the engine logs it.
+		internal static bool Known(string name)
 		{
-			if (SceneIndex(name) < 0)
-			{
-				Debug.LogError("Level '" + name + "' couldn't be loaded because it has not been added to the build settings.");
-				return false;
-			}
-			pendingScene = name;
-			return true;
+			if (SceneIndex(name) >= 0) return true;
+			Debug.LogError("Level '" + name + "' couldn't be loaded because it has not been added to the build settings.");
+			return false;
 		}
 
 		static void LoadNow(string name)
