@@ -23,6 +23,19 @@ public class LaneTests : OnLane
 	}
 
 	[Fact]
+	public void the_launch_grows_with_the_drag_past_its_dead_zone_and_owned_pins_pay_double()
+	{
+		LoadLane();
+		for (int i = 0; i < 100; i++) publicVars.ownership[i] = true;
+		laneSelect.SendMessage("playLane");
+		Swipe(512, 100, 512, 100 + 30 + 0.5f * 0.3f * 768);
+		Assert.Equal(20, GameObject.Find("Sphere").rigidbody.velocity.z, 1);
+		Player.Run(6);
+		Assert.InRange(publicVars.pins, 1, 10);
+		Assert.Equal(publicVars.pins * 20, publicVars.points);
+	}
+
+	[Fact]
 	public void a_tap_or_a_first_downward_drag_does_not_launch()
 	{
 		LoadLane();
