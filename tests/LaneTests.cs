@@ -30,6 +30,7 @@ public class LaneTests : OnLane
 		laneSelect.SendMessage("playLane");
 		Swipe(512, 100, 512, 100 + 30 + 0.5f * 0.3f * 768);
 		Assert.Equal(20, GameObject.Find("Sphere").rigidbody.velocity.z, 1);
+		GameObject.Find("Sphere").rigidbody.drag = 0.5f;
 		Player.Run(6);
 		Assert.InRange(publicVars.pins, 1, 10);
 		Assert.Equal(publicVars.pins * 20, publicVars.points);
