@@ -149,7 +149,7 @@ namespace UnityEngine
 		{
 			if (a.gameObject == b.gameObject) return;
 			Rigidbody ra = a.rigidbody, rb = b.rigidbody;
-			if (ra && ra == rb) return;
+			if (!ra && !rb || ra && ra == rb) return;
 			a.Bounds(out Vector3 minA, out Vector3 maxA);
 			b.Bounds(out Vector3 minB, out Vector3 maxB);
 			Vector3 overlap = new Vector3(

@@ -201,17 +201,22 @@ namespace UnityEngine
 
 	static class Messages
 	{
+		static readonly Dictionary<(Type, string), List<MethodInfo>> found = new Dictionary<(Type, string), List<MethodInfo>>();
+
 		// The script's methods of that name with at most one parameter, the most derived of each signature.
-		internal static IEnumerable<MethodInfo> Methods(Type type, string name)
+		internal static List<MethodInfo> Methods(Type type, string name)
 		{
+			if (found.TryGetValue((type, name), out List<MethodInfo> methods)) return methods;
+			methods = new List<MethodInfo>();
 			var seen = new HashSet<string>();
 			for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
 				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					ParameterInfo[] p = m.GetParameters();
-					if (m.Name != name || p.Length > 1) continue;
-					if (seen.Add(p.Length == 0 ? "" : p[0].ParameterType.FullName)) yield return m;
+					if (m.Name == name && p.Length <= 1 && seen.Add(p.Length == 0 ? "" : p[0].ParameterType.FullName)) methods.Add(m);
 				}
+			found[(type, name)] = methods;
+			return methods;
 		}
 
 		internal static void Invoke(MonoBehaviour script, MethodInfo m, object[] args)
@@ -233,7 +238,7 @@ namespace UnityEngine
 			bool received = false;
 			foreach (MonoBehaviour s in go.components.OfType<MonoBehaviour>().ToList())
 			{
-				List<MethodInfo> found = Methods(s.GetType(), method).ToList();
+				List<MethodInfo> found = Methods(s.GetType(), method);
 				if (found.Count == 0) continue;
 				MethodInfo m = null;
 				object[] args = null;
