@@ -35,13 +35,7 @@ namespace UnityEngine
 			return clone;
 		}
 
-		public static Object Instantiate(Object original)
-		{
-			GameObject source = original as GameObject ?? ((Component)original).gameObject;
-			return Instantiate(original, source.transform.position, source.transform.rotation);
-		}
-
-		// Host side: the scripts of a type on active scene objects.
+		// The components of a type on active scene objects; the host uses it too.
 		public static T[] FindObjectsOfType<T>() where T : Component
 		{
 			return Player.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToArray();

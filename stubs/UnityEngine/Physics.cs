@@ -104,8 +104,9 @@ namespace UnityEngine
 		internal static void Step(float dt)
 		{
 			if (dt <= 0) return;
-			List<Collider> colliders = Player.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Collider>()).ToList();
-			List<Rigidbody> bodies = Player.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Rigidbody>()).Where(Moving).ToList();
+			Collider[] colliders = Object.FindObjectsOfType<Collider>();
+			Rigidbody[] attached = colliders.Select(c => c.rigidbody).ToArray();
+			Rigidbody[] bodies = Object.FindObjectsOfType<Rigidbody>().Where(Moving).ToArray();
 			float fastest = 0;
 			foreach (Rigidbody b in bodies)
 			{
@@ -122,9 +123,9 @@ namespace UnityEngine
 			for (int slice = 0; slice < slices; slice++)
 			{
 				foreach (Rigidbody b in bodies) b.position += b.Frozen(b.velocity) * (dt / slices);
-				for (int i = 0; i < colliders.Count; i++)
-					for (int j = i + 1; j < colliders.Count; j++)
-						Touch(colliders[i], colliders[j], triggers, contacts);
+				for (int i = 0; i < colliders.Length; i++)
+					for (int j = i + 1; j < colliders.Length; j++)
+						Touch(colliders[i], attached[i], colliders[j], attached[j], triggers, contacts);
 			}
 			foreach (var pair in triggersBefore.Where(p => !triggers.Contains(p)).ToList())
 				Both(pair, "OnTriggerExit", false);
@@ -145,10 +146,9 @@ namespace UnityEngine
 				pair.b.gameObject.SendMessage(message, collision ? new Collision { collider = pair.a } : pair.a, SendMessageOptions.DontRequireReceiver);
 		}
 
-		static void Touch(Collider a, Collider b, HashSet<(Collider, Collider)> triggers, HashSet<(Collider, Collider)> contacts)
+		static void Touch(Collider a, Rigidbody ra, Collider b, Rigidbody rb, HashSet<(Collider, Collider)> triggers, HashSet<(Collider, Collider)> contacts)
 		{
 			if (a.gameObject == b.gameObject) return;
-			Rigidbody ra = a.rigidbody, rb = b.rigidbody;
 			if (!ra && !rb || ra && ra == rb) return;
 			a.Bounds(out Vector3 minA, out Vector3 maxA);
 			b.Bounds(out Vector3 minB, out Vector3 maxB);
@@ -206,7 +206,7 @@ namespace UnityEngine
 		{
 			hit = new RaycastHit();
 			float best = float.MaxValue;
-			foreach (Collider c in Player.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Collider>()).ToList())
+			foreach (Collider c in Object.FindObjectsOfType<Collider>())
 			{
 				c.Bounds(out Vector3 min, out Vector3 max);
 				float enter = 0, exit = float.MaxValue;
@@ -236,7 +236,7 @@ namespace UnityEngine
 
 		public static Camera main
 		{
-			get { return Player.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Camera>()).FirstOrDefault(c => c.enabled); }
+			get { return Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled); }
 		}
 
 		// As an orthographic camera.

@@ -85,7 +85,7 @@ namespace UnityEngine
 				if (s.started && s.enabled && s.gameObject.activeInHierarchy) Call(s, "Update", null);
 			}
 			Coroutines.Resume();
-			foreach (Component c in objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).ToList())
+			foreach (Component c in Object.FindObjectsOfType<Component>())
 			{
 				if (c is Animation a) a.Advance(Time.deltaTime);
 				else if (c is AudioSource s) s.Advance(dt);
@@ -107,7 +107,7 @@ namespace UnityEngine
 
 		internal static List<MonoBehaviour> ActiveScripts()
 		{
-			return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+			return Object.FindObjectsOfType<MonoBehaviour>().ToList();
 		}
 
 		internal static IEnumerable<GameObject> Tree(GameObject root)
