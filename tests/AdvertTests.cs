@@ -86,10 +86,7 @@ public class AdvertTests : Game
 	public void a_tap_on_the_advert_opens_its_url_and_posts_a_stat()
 	{
 		Advert(server.baseURL, closed);
-		Player.SetMouse(new Vector3(512, 384, 0), true);
-		Player.Frame();
-		Player.SetMouse(new Vector3(512, 384, 0), false);
-		Player.Frame();
+		Program.Play("tap 512 384");
 		Assert.Equal(new[] { server.appURL }, Application.openedURLs);
 		Assert.Equal(1, server.stats);
 		Assert.Contains(server.Received(), r => r["isStat"] == "true" && r["myIdentifier"] == server.bundleIdentifier);

@@ -24,12 +24,10 @@ public class ButtonTests : Game
 		return go.AddComponent<T>();
 	}
 
-	static void Tap(float x = 512, float y = 384, float x2 = -1)
+	// A tap at the screen's centre, or a press there released at x2.
+	static void Tap(float x2 = -1)
 	{
-		Player.SetMouse(new Vector3(x, y, 0), true);
-		Player.Frame();
-		Player.SetMouse(new Vector3(x2 < 0 ? x : x2, y, 0), false);
-		Player.Frame();
+		Program.Play(x2 < 0 ? "tap 512 384" : "drag 512 384 " + x2 + " 384");
 	}
 
 	[Fact]
@@ -76,7 +74,7 @@ public class ButtonTests : Game
 		GameObject go = new GameObject("Button");
 		go.AddComponent<BoxCollider>();
 		type.GetField("GUI_CAM").SetValue(go.AddComponent(type), cam);
-		Tap(512, 384, 560);
+		Tap(560);
 		Assert.Equal("", Application.loadedLevelName);
 		Tap();
 		Assert.Equal(scene, Application.loadedLevelName);
@@ -143,7 +141,7 @@ public class ButtonTests : Game
 		punch.GUI_CAM = cam;
 		punch.myInterface = shop.gameObject;
 		punch.myAction = "activateMe";
-		Tap(512, 384, 560);
+		Tap(560);
 		Assert.False(shop.isActivated);
 		Tap();
 		Assert.True(shop.isActivated);

@@ -68,15 +68,7 @@ public abstract class OnLane : Game
 
 	protected static void Swipe(float x1, float y1, float x2, float y2)
 	{
-		Player.SetMouse(new Vector3(x1, y1, 0), true);
-		Player.Frame();
-		for (int i = 1; i <= 9; i++)
-		{
-			Player.SetMouse(new Vector3(x1 + (x2 - x1) * i / 9, y1 + (y2 - y1) * i / 9, 0), true);
-			Player.Frame();
-		}
-		Player.SetMouse(new Vector3(x2, y2, 0), false);
-		Player.Frame();
+		Program.Play(FormattableString.Invariant($"drag {x1} {y1} {x2} {y2}"));
 	}
 
 	protected static void Throw()
