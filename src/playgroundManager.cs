@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -20,8 +21,11 @@ public class playgroundManager : MonoBehaviour {
 		}
 	}
 
-	// The caller has already set publicVars.round.
-	void startGame(int round){
+	// The caller has already set publicVars.round. The reset waits a frame, so the pause lets go of
+	// the bodies first and no saved speed reaches a reset pin.
+	IEnumerator startGame(int round){
+		yield return null;
+		SendMessage("eraseVelocities",SendMessageOptions.DontRequireReceiver);
 		initGame();
 	}
 

@@ -23,6 +23,21 @@ public class LaneTests : OnLane
 	}
 
 	[Fact]
+	public void a_throw_that_stops_short_after_continuing_scores_nothing()
+	{
+		LoadLane();
+		laneSelect.SendMessage("playLane");
+		Throw();
+		Assert.InRange(publicVars.pins, 1, 10);
+		resultScreen.SendMessage("continuePressed");
+		Swipe(512, 100, 512, 160);
+		Player.Run(5);
+		Assert.True(resultScreen.activeSelf);
+		Assert.Equal(0, publicVars.pins);
+		Assert.Equal("0", Text("Round2"));
+	}
+
+	[Fact]
 	public void the_launch_grows_with_the_drag_past_its_dead_zone_and_owned_pins_pay_double()
 	{
 		LoadLane();

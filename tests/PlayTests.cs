@@ -57,7 +57,7 @@ public class PlayTests : OnLane
 		Assert.False(star.transform.Cast<Transform>().First().gameObject.activeSelf);
 		Player.Run(4);
 		resultScreen.SendMessage("continuePressed");
-		Player.Frame();
+		Player.Run(0.1f);
 		Assert.Equal(0, publicVars.stars);
 		Assert.True(star.transform.Cast<Transform>().First().gameObject.activeSelf);
 	}
