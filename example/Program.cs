@@ -15,8 +15,8 @@ public static class Program
 	{
 		using AdServer server = Begin();
 		string line;
-		while ((line = Console.ReadLine()) != null) Play(line);
-		Application.Quit();
+		while (!Player.hasQuit && (line = Console.ReadLine()) != null) Play(line);
+		if (!Player.hasQuit) Application.Quit();
 		return 0;
 	}
 

@@ -24,7 +24,7 @@ public static class Scenes
 		Add<startScript>(Obj("Start"));
 		Add<myTimeScript>(Obj("Time"));
 		GameObject music = Obj("Music");
-		Add<Music>(music, m => { m.myAudioSource = Add<AudioSource>(music); m.mySongs = Enumerable.Range(0, 5).Select(i => Sound("song" + i)).ToArray(); });
+		Add<Music>(music, m => { m.myAudioSource = Add<AudioSource>(music); m.mySongs = Enumerable.Range(0, 5).Select(i => Sound("song" + i)).ToArray(); m.myAudioSource.clip = m.mySongs[0]; });
 		GameObject sound = Obj("SoundSwitch");
 		Add<soundSwitch>(sound, s => { s.myOnSymbol = Obj("SoundOn", sound); s.myOffSymbol = Obj("SoundOff", sound); });
 		GameObject musicSwitch = Obj("MusicSwitch");

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -33,13 +35,11 @@ public class SelectionTests : Game
 	[Fact]
 	public void quit()
 	{
-		Load();
-		Program.Play("key Escape");
-		Program.Play("wait 1.1");
-		Program.Play("key Escape");
-		Assert.False(Player.hasQuit);
-		Program.Play("key Escape");
-		Assert.True(Player.hasQuit);
+		Console.SetIn(new StringReader("key Escape\nwait 1.1\nkey Escape\nsend GameModes setPlayerNum 2\nkey Escape\nsend GameModes backToMain\n"));
+		Program.Main(new string[0]);
+		Assert.Equal(2, publicVars.playerNum);
+		Assert.False(publicVars.mainMenuActive);
+		Assert.Single(Player.log, "[quit]");
 	}
 
 	[Fact]

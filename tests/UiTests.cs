@@ -112,6 +112,9 @@ public class UiTests : Game
 		publicVars.soundEnabled = true;
 		Player.Frame();
 		Assert.False(publicVars.soundEnabled);
+		Application.Quit();
+		Restart();
+		Assert.Equal((0, 1), (PlayerPrefs.GetInt("soundEnabled"), PlayerPrefs.GetInt("musicEnabled")));
 	}
 
 	Music Player3Songs()

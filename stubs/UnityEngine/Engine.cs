@@ -107,6 +107,7 @@ namespace UnityEngine
 		public static void Quit()
 		{
 			foreach (MonoBehaviour s in Player.ActiveScripts()) Player.Call(s, "OnApplicationQuit", null);
+			PlayerPrefs.Save();
 			Player.hasQuit = true;
 			Debug.Log("[quit]");
 		}
