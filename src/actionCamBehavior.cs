@@ -6,7 +6,7 @@ using UnityEngine;
 	public GameObject myCam;
 	public GameObject myCamLink;
 	public float targetCamAnimSpeed=4;
-	private float oldTimeScale=1;
+	private float oldTimeScale=-1;
 
 	public void Start () {
 

@@ -80,6 +80,8 @@ public class MotionTests : Game
 		clip.AddClip(new AnimationClip { name = "drive" }, "drive");
 		action.myCam = At("Cam", 0, 0, 0);
 		action.myCamLink = At("Link", 5, 0, 0);
+		Player.Frame();
+		Assert.Equal(4, clip["drive"].speed);
 		Time.timeScale = 0.5f;
 		Player.Frame();
 		Assert.Equal(8, clip["drive"].speed);
