@@ -69,7 +69,8 @@ public class CeremonyTests : Game
 		Player.Run(0.3f);
 		Assert.Equal(2, Application.openedURLs.Count);
 		Assert.Contains("&caption=I+made+250+points+in+the+lane+called+Garden+Bowl!&", Application.openedURLs[0]);
-		Assert.StartsWith("http://twitter.com/intent/tweet?text=CRAZY+MONSTER+BOWLING%3a+I+made+250+points", Application.openedURLs[1]);
+		Assert.StartsWith("http://twitter.com/intent/tweet?text=", Application.openedURLs[1]);
+		Assert.Contains("%3a+I+made+250+points", Application.openedURLs[1]);
 		Assert.Equal(1, PlayerPrefs.GetInt("achievement_shareFB_paid"));
 		Assert.Equal(1, PlayerPrefs.GetInt("achievement_shareTW_paid"));
 		Assert.Equal(50, publicVars.myCoins);

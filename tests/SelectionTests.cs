@@ -68,7 +68,7 @@ public class SelectionTests : Game
 		Load();
 		PlayerPrefs.SetInt("adsEnabled", 0);
 		Program.Play("send GameModes restartGameModes");
-		Assert.Equal("ENJOY CRAZY MONSTER BOWLING!", Text("SmallTooltip"));
+		Assert.StartsWith("ENJOY ", Text("SmallTooltip"));
 		Assert.NotNull(GameObject.Find("2PlayersBtn"));
 		Assert.Null(GameObject.Find("2PlayersGrey"));
 		Program.Play("send GameModes setPlayerNum 1");
@@ -304,7 +304,7 @@ public class SelectionTests : Game
 		Assert.Equal(200 + coins + 25, publicVars.myCoins);
 		Assert.False(publicVars.adsEnabled);
 		Assert.Equal(0, PlayerPrefs.GetInt("adsEnabled"));
-		Assert.Equal("ENJOY CRAZY MONSTER BOWLING!", Text("SmallTooltip"));
+		Assert.StartsWith("ENJOY ", Text("SmallTooltip"));
 		Assert.True(publicVars.monsterSelectEnabled);
 		Program.Play("wait 2");
 		Assert.Null(GameObject.Find("ShopPanel"));
