@@ -14,9 +14,8 @@ public class TotalScoreLookup : MonoBehaviour {
 	}
 
 	public virtual void Update () {
-		// Compares against points plus the stored total but displays only the stored total, so
-		// while points is nonzero the label is rewritten every frame.
-		if(publicVars.points+PlayerPrefs.GetInt("totalPoints",0) != int.Parse(myLabel.text)){
+		// Displays the stored total, rewritten only when it changes.
+		if(PlayerPrefs.GetInt("totalPoints",0) != int.Parse(myLabel.text)){
 			myLabel.text = PlayerPrefs.GetInt("totalPoints",0).ToString();
 		}
 	}

@@ -98,6 +98,7 @@ public class actionURL : MonoBehaviour
 			{
 				mouseDown = true;
 				startMousePos = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
+				wasCheckedForDown = false;
 				
 				if(checkForDownFirst)
 				{
@@ -208,9 +209,6 @@ public class actionURL : MonoBehaviour
 		yield return w;
 		if (w.error != null)
 			print (w.error);	
-		else
-		{
-			w.Dispose();
-		}
+		w.Dispose();
 	}
 }

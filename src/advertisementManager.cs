@@ -115,13 +115,14 @@ public class advertisementManager : MonoBehaviour
 		{
 			if(w.error != null)
 				print (w.error);
+			w.Dispose();
 					
 			StartCoroutine(loadAdvertAlt());
 		}
 		else
 		{
 			formText = w.text;
-			string[] testText = new string[6];
+			System.Collections.Generic.List<string> testText = new System.Collections.Generic.List<string>();
 			int i = 0;
 			int si = 0;
 			int j = 0;
@@ -129,13 +130,13 @@ public class advertisementManager : MonoBehaviour
 			{
 				if(formText.Substring(i, 5).Contains("_AND_"))
 				{
-					testText[j] = formText.Substring(si, i - si);
+					testText.Add(formText.Substring(si, i - si));
 					j++;
 					i += 5;
 					si = i;
 				}
 			}
-			testText[j] = formText.Substring(si, formText.Length - si);
+			testText.Add(formText.Substring(si, formText.Length - si));
 			si = 0;
 			
 			foreach(string x in testText)
@@ -187,9 +188,12 @@ public class advertisementManager : MonoBehaviour
 				if(_www.error != null)
 				{
 					print(_www.error);
+					_www.Dispose();
 				}
 				else
 				{
+					if(myTextures.ContainsKey(myDictString["adID"]))
+						Destroy(myTextures[myDictString["adID"]]);
 					myTextures[myDictString["adID"]] = new Texture2D(1, 1, TextureFormat.ARGB32, false);
 				
 					if(myContentGO)
@@ -243,12 +247,13 @@ public class advertisementManager : MonoBehaviour
 		{
 			if(w.error != null)
 				print (w.error);	
+			w.Dispose();
 			//nothing to prevent infinite loop
 		}
 		else
 		{
 			formText = w.text;
-			string[] testText = new string[6];
+			System.Collections.Generic.List<string> testText = new System.Collections.Generic.List<string>();
 			int i = 0;
 			int si = 0;
 			int j = 0;
@@ -256,13 +261,13 @@ public class advertisementManager : MonoBehaviour
 			{
 				if(formText.Substring(i, 5).Contains("_AND_"))
 				{
-					testText[j] = formText.Substring(si, i - si);
+					testText.Add(formText.Substring(si, i - si));
 					j++;
 					i += 5;
 					si = i;
 				}
 			}
-			testText[j] = formText.Substring(si, formText.Length - si);
+			testText.Add(formText.Substring(si, formText.Length - si));
 			si = 0;
 			
 			foreach(string x in testText)
@@ -312,9 +317,12 @@ public class advertisementManager : MonoBehaviour
 				if(_www.error != null)
 				{
 					print(_www.error);
+					_www.Dispose();
 				}
 				else
 				{
+					if(myTextures.ContainsKey(myDictString["adID"]))
+						Destroy(myTextures[myDictString["adID"]]);
 					myTextures[myDictString["adID"]] = new Texture2D(1, 1, TextureFormat.ARGB32, false);
 				
 					if(myContentGO)

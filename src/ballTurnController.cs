@@ -20,6 +20,7 @@ using UnityEngine;
 		public GameObject myGameObject;
 		public GameObject myTurnObject;
 		private bool keyDown=false;
+		private bool mouseDown=false;
 		private float oldMousePos;
 		public bool isEnabled;
 
@@ -61,14 +62,16 @@ using UnityEngine;
 				// Before the shot, a held mouse button belongs to the shoot controller, so no
 				// swipe is recorded.
 				if (!wasShot) return;
-				if(!keyDown) {
+				if(!mouseDown) {
 					keyDown=true;
+					mouseDown=true;
 					mouseDownPos=Input.mousePosition;
 				}
 			} else if (keyDown ) {
 				keyDown=false;
-				// A swipe applies its horizontal distance once, on release.
-				strafe(Input.mousePosition.x-mouseDownPos.x);
+				// A swipe applies its horizontal distance once, on release; an arrow key leaves no swipe.
+				if (mouseDown) strafe(Input.mousePosition.x-mouseDownPos.x);
+				mouseDown=false;
 			}
 
 			if (Input.GetKey(KeyCode.LeftArrow)) leftPressed ();

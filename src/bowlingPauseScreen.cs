@@ -165,7 +165,7 @@ public class bowlingPauseScreen : MonoBehaviour {
 
                 PlayerPrefs.SetInt(publicVars.lastPlayer + "round_" + publicVars.round + "_points", rdPoints[publicVars.round]);
 
-                PlayerPrefs.SetInt("round_" + publicVars.round + "_pins", publicVars.pins);
+                PlayerPrefs.SetInt(publicVars.lastPlayer + "round_" + publicVars.round + "_pins", publicVars.pins);
 
                 PlayerPrefs.SetInt(publicVars.lastPlayer + "round_" + publicVars.round + "_stars", publicVars.stars);
                 PlayerPrefs.Save();
@@ -181,6 +181,9 @@ public class bowlingPauseScreen : MonoBehaviour {
                         PlayerPrefs.Save();
                     }
                 }
+
+                // The run achievements below read the rounds of the player who just finished.
+                int finishedPlayer = publicVars.lastPlayer;
 
                 // Round 4 is the last of five rounds. After the last player of that round the game
                 // goes to the final ceremony; otherwise play passes to the next player, or wraps
@@ -258,27 +261,25 @@ public class bowlingPauseScreen : MonoBehaviour {
                     // runs; each star count cancels the runs it does not match, so grun survives
                     // only if every round had 3 stars, srun only with 2, brun only with 1.
                     for (int i = 0; i <= publicVars.round; i++) {
-                        // Pin counts are stored without the player prefix, so they hold the last
-                        // player's pins for each round.
-                        if (PlayerPrefs.GetInt("round_" + i + "_pins", 0) < 10) {
+                        if (PlayerPrefs.GetInt(finishedPlayer + "round_" + i + "_pins", 0) < 10) {
                             run = false;
                             brun = false;
                             srun = false;
                             grun = false;
                         }
-                        if (PlayerPrefs.GetInt(publicVars.lastPlayer + "round_" + i + "_stars", 0) == 3) {
+                        if (PlayerPrefs.GetInt(finishedPlayer + "round_" + i + "_stars", 0) == 3) {
                             brun = false;
                             srun = false;
                         }
-                        if (PlayerPrefs.GetInt(publicVars.lastPlayer + "round_" + i + "_stars", 0) == 2) {
+                        if (PlayerPrefs.GetInt(finishedPlayer + "round_" + i + "_stars", 0) == 2) {
                             grun = false;
                             brun = false;
                         }
-                        if (PlayerPrefs.GetInt(publicVars.lastPlayer + "round_" + i + "_stars", 0) == 1) {
+                        if (PlayerPrefs.GetInt(finishedPlayer + "round_" + i + "_stars", 0) == 1) {
                             srun = false;
                             grun = false;
                         }
-                        if (PlayerPrefs.GetInt(publicVars.lastPlayer + "round_" + i + "_stars", 0) == 0) {
+                        if (PlayerPrefs.GetInt(finishedPlayer + "round_" + i + "_stars", 0) == 0) {
                             srun = false;
                             grun = false;
                             brun = false;

@@ -80,7 +80,8 @@ public class eggTimer : MonoBehaviour {
 	 	startPoint=Input.mousePosition;
 	 	firstPress=true;
 	 	
-	 	// Each new press starts from at least one second.
+	 	// Each new press starts from the time left, and at least one second.
+	 	dumTime=endTime-myTimeScript.myRealTime;
 	 	if (dumTime < 1)
 	 	dumTime=1;
 	 	}
@@ -106,11 +107,13 @@ public class eggTimer : MonoBehaviour {
 		if (startPoint.x < Input.mousePosition.x){
 		dumTime+=Time.deltaTime*moveMod*(Input.mousePosition.x-startPoint.x);
 		
-		// Capped at 86400 seconds, one day, only when adding time.
+		// Capped at 86400 seconds, one day, when adding time, and at zero when removing it.
 		if (dumTime > 86400)
 		dumTime=86400;
 		}else{
 		dumTime+=Time.deltaTime*moveMod*(Input.mousePosition.x-startPoint.x);
+		if (dumTime < 0)
+		dumTime=0;
 		}
 	
 			// Whole seconds, so the label does not flicker between values.

@@ -88,7 +88,7 @@ public class loadScene : MonoBehaviour
             Application.LoadLevel(myScene);
         else
         {
-            if (!string.IsNullOrEmpty(publicVars.myNextScene))
+            if (string.IsNullOrEmpty(force_scene) && !string.IsNullOrEmpty(publicVars.myNextScene))
                 publicVars.previousScene = publicVars.myNextScene;
             publicVars.myNextScene = myScene;
             Application.LoadLevel("loadlevelscene");

@@ -177,7 +177,7 @@ public class monsterDescriptionManager : MonoBehaviour
 			{
 				myNameObject.SetActive(true) ;
 			}
-			if (myNameLabel)
+			if (myNameLabel && myNameLabel.text == "CRAZY MONSTER")
 			{
 				myEnterNameText.SetActive(true) ;
 			}

@@ -72,10 +72,9 @@ public class pinBehaviour : MonoBehaviour {
 					dumAud.Play();
 					}
 				}
-				// Only the 30% branch that may play a sound sets a new stop time; the other 70%
-				// keep the old stopPanicTime.
-				stopPanicTime = myTimeScript.myTime + Random.Range((float)0,stopPanickingAfter);
 			}
+			// Every panic sets a new stop time, so a stop time from an earlier throw never cuts it short.
+			stopPanicTime = myTimeScript.myTime + Random.Range((float)0,stopPanickingAfter);
 		}
 		
 		if(publicVars.pins>0 || publicVars.isFinished){

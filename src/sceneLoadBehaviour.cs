@@ -163,6 +163,7 @@ public class sceneLoadBehaviour : MonoBehaviour
 		if (w.error != null)
 		{
 			print(w.error);
+			w.Dispose();
 			StartCoroutine_Auto(loadAdvertsAlt(this.myFallbackServerURL));
 		}
 		else
@@ -215,7 +216,10 @@ public class sceneLoadBehaviour : MonoBehaviour
 			}
 			advertReturn = true;
 			w.Dispose();
-			StartCoroutine_Auto(loadScene());
+			if (!loadStarted)
+			{
+				StartCoroutine_Auto(loadScene());
+			}
 			loadStarted = true;
 			// The timeout is pushed 30 seconds ahead, but loadStarted is already true here, so it
 			// no longer fires.
@@ -252,6 +256,7 @@ public class sceneLoadBehaviour : MonoBehaviour
 		if (w.error != null)
 		{
 			print(w.error);
+			w.Dispose();
 			if (this.myMirrorProgress)
 			{
 				this.myMirrorProgress.SetActive(true);
@@ -310,7 +315,10 @@ public class sceneLoadBehaviour : MonoBehaviour
 			w.Dispose();
 			myTolerateTime = Time.realtimeSinceStartup + 30;
 		}
-		StartCoroutine_Auto(loadScene());
+		if (!loadStarted)
+		{
+			StartCoroutine_Auto(loadScene());
+		}
 		loadStarted = true;
 	}
     

@@ -124,9 +124,9 @@ public class selectionCamXScript : MonoBehaviour
 		}
 		if (!hasTarget)
 		{
-			// Keeps gliding while speed is at least 0.025 or the finger is down; below that it
-			// snaps.
-			if (!(Mathf.Abs(mySpeed) < 0.025f) || Mathf.Abs(mySpeed) <= 0 || isPressed)
+			// Keeps gliding while speed is at least 0.025 or the finger is down, and rests at zero
+			// speed on its target slot; otherwise it snaps.
+			if (!(Mathf.Abs(mySpeed) < 0.025f) || (Mathf.Abs(mySpeed) <= 0 && transform.position.x == myTargetPos) || isPressed)
 			{
 				// Five percent decay per frame, so 0.1 falls under 0.025 after about 28 frames.
 				mySpeed *= 0.95f;

@@ -97,6 +97,13 @@ public class tooltipmanagerMS : MonoBehaviour
         // With tooltipProbability at 1 this always passes; at 0 only a roll of exactly 0 passes.
         if (!(UnityEngine.Random.Range(0f, 1f) <= tooltipProbability))
         {
+            // The candidates' initMe disabled the game and showed the background; with no tooltip
+            // shown both are undone.
+            if (tooltipArray.length > 0)
+            {
+                publicVars.gameDisabled = false;
+                myBackground.SetActive(false);
+            }
             yield break;
         }
 
@@ -137,6 +144,11 @@ public class tooltipmanagerMS : MonoBehaviour
                 firstTooltip.SetActive(true);
                 yield break;
             }
+        }
+        if (tooltipArray.length > 0)
+        {
+            publicVars.gameDisabled = false;
+            myBackground.SetActive(false);
         }
     }
 

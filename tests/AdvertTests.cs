@@ -55,6 +55,16 @@ public class AdvertTests : Game
 	}
 
 	[Fact]
+	public void a_reply_with_a_seventh_field_still_shows_its_advert()
+	{
+		server.appURL = "http://127.0.0.1/app_AND_campaign_IS_7";
+		Advert(server.baseURL, closed);
+		Assert.True(content.activeSelf);
+		Assert.Equal("http://127.0.0.1/app", content.GetComponent<actionURL>().myURL);
+		Assert.Empty(Player.errors);
+	}
+
+	[Fact]
 	public void the_second_server_serves_when_the_first_is_down()
 	{
 		Advert(closed, server.baseURL);
@@ -90,6 +100,11 @@ public class AdvertTests : Game
 		Assert.Equal(new[] { server.appURL }, Application.openedURLs);
 		Assert.Equal(1, server.stats);
 		Assert.Contains(server.Received(), r => r["isStat"] == "true" && r["myIdentifier"] == server.bundleIdentifier);
+		// Pressed on the advert and released off it, then pressed off it and released on it: no click.
+		content.GetComponent<actionURL>().checkForDownFirst = true;
+		Program.Play("drag 805 384 830 384");
+		Program.Play("drag 830 384 805 384");
+		Assert.Single(Application.openedURLs);
 	}
 }
 

@@ -209,6 +209,8 @@ public class MotionTests : Game
 		timer.SendMessage("startTimer");
 		Player.Run(60);
 		Assert.Equal("0:01:01", timer.myLabel.text);
+		Program.Play("tap 10 10");
+		Assert.Equal("0:01:01", timer.myLabel.text);
 		timer.SendMessage("switchTimer");
 		Player.Run(30);
 		Assert.Equal("0:01:01", timer.myLabel.text);

@@ -34,6 +34,8 @@ public class PlayTests : OnLane
 		Launch();
 		Swipe(300, 300, 812, 300);
 		Assert.Equal(20, ball.rigidbody.velocity.x, 0);
+		Program.Play("key LeftArrow");
+		Assert.Equal(12, ball.rigidbody.velocity.x, 0);
 	}
 
 	[Fact]

@@ -100,6 +100,16 @@ public class SelectionTests : Game
 		Assert.Equal(0, x / 1.3f - Mathf.Round(x / 1.3f), 3);
 		Assert.True(Child(monsters.First(m => Mathf.Abs(m.transform.position.x - x) < 0.1f), "Model").activeSelf);
 		Assert.False(Child(monsters[0], "Model").activeSelf && x < -8);
+		// A drag that stops before the finger lifts still lands on a slot.
+		Player.SetMouse(new Vector3(500, 300, 0), true);
+		Player.Frame();
+		Player.SetMouse(new Vector3(380, 300, 0), true);
+		Player.Run(0.5f);
+		Player.SetMouse(new Vector3(380, 300, 0), false);
+		Program.Play("wait 1");
+		float y = camX.transform.position.x;
+		Assert.NotEqual(x, y, 2);
+		Assert.Equal(0, y / 1.3f - Mathf.Round(y / 1.3f), 3);
 	}
 
 	[Fact]

@@ -72,6 +72,24 @@ public class UiTests : Game
 	}
 
 	[Fact]
+	public void a_manager_that_shows_no_tooltip_gives_the_game_back()
+	{
+		tooltipmanagerMS m = Make<tooltipmanagerMS>();
+		m.myBackground = new GameObject("ManagerBG");
+		m.tooltips = new[] { Tip("one").gameObject, Tip("two").gameObject };
+		foreach (GameObject t in m.tooltips) t.GetComponent<tooltip>().myBackground = m.myBackground;
+		m.tooltipProbability = 0;
+		m.SendMessage("showToolTip");
+		Player.Run(0.2f);
+		Assert.False(publicVars.gameDisabled || m.myBackground.activeSelf || m.tooltips.Any(t => t.activeSelf));
+		m.firstTooltip = Tip("first").gameObject;
+		PlayerPrefs.SetInt("tooltip_first_shown", 1);
+		m.SendMessage("showFirstToolTip");
+		Player.Run(0.2f);
+		Assert.False(publicVars.gameDisabled || m.myBackground.activeSelf);
+	}
+
+	[Fact]
 	public void labels()
 	{
 		publicVars.points = 120;
