@@ -125,13 +125,11 @@ public class advertisementManager : MonoBehaviour
 			System.Collections.Generic.List<string> testText = new System.Collections.Generic.List<string>();
 			int i = 0;
 			int si = 0;
-			int j = 0;
 			for(i = 0; i < (formText.Length - 5); i++)
 			{
 				if(formText.Substring(i, 5).Contains("_AND_"))
 				{
 					testText.Add(formText.Substring(si, i - si));
-					j++;
 					i += 5;
 					si = i;
 				}
@@ -256,13 +254,11 @@ public class advertisementManager : MonoBehaviour
 			System.Collections.Generic.List<string> testText = new System.Collections.Generic.List<string>();
 			int i = 0;
 			int si = 0;
-			int j = 0;
 			for(i = 0; i < (formText.Length - 5); i++)
 			{
 				if(formText.Substring(i, 5).Contains("_AND_"))
 				{
 					testText.Add(formText.Substring(si, i - si));
-					j++;
 					i += 5;
 					si = i;
 				}
