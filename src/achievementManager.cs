@@ -26,117 +26,117 @@ public class achievementManager : MonoBehaviour {
 		}
 		achievementTable = new Hashtable();
 		//ID of strike
-		(achievementTable)["strike"] = 11583;
+		achievementTable["strike"] = 11583;
 		//ID of bronzen strike
-		(achievementTable)["bronzenstrike"] = 11585;
+		achievementTable["bronzenstrike"] = 11585;
 		//ID of silver strike
-		(achievementTable)["silverstrike"] = 11587;
+		achievementTable["silverstrike"] = 11587;
 		//ID of golden strike
-		(achievementTable)["goldenstrike"] = 11589;
+		achievementTable["goldenstrike"] = 11589;
 		//ID of owner
-		(achievementTable)["owner"] = 11591;
+		achievementTable["owner"] = 11591;
 		//ID of headache achievement
-		(achievementTable)["headache"] = 11593;
+		achievementTable["headache"] = 11593;
 		//ID of strike run
-		(achievementTable)["run"] = 11595;
+		achievementTable["run"] = 11595;
 		//ID of bronzen strike run
-		(achievementTable)["bronzenrun"] = 11597;
+		achievementTable["bronzenrun"] = 11597;
 		//ID of silver strike run
-		(achievementTable)["silverrun"] = 11599;
+		achievementTable["silverrun"] = 11599;
 		//ID of golden strike run
-		(achievementTable)["goldenrun"] = 11601;
+		achievementTable["goldenrun"] = 11601;
 		//ID of in app purchase
-		(achievementTable)["inapp"] = 11603;
+		achievementTable["inapp"] = 11603;
 		//ID of Lane 1 played
-		(achievementTable)["lane_0_played"] = 11605;
+		achievementTable["lane_0_played"] = 11605;
 		//ID of Lane 2 played
-		(achievementTable)["lane_1_played"] = 11607;
+		achievementTable["lane_1_played"] = 11607;
 		//ID of Lane 3 played
-		(achievementTable)["lane_2_played"] = 11609;
+		achievementTable["lane_2_played"] = 11609;
 		//ID of Lane 4 played
-		(achievementTable)["lane_3_played"] = 11611;
+		achievementTable["lane_3_played"] = 11611;
 		//ID of Lane 5 played
-		(achievementTable)["lane_4_played"] = 11613;
+		achievementTable["lane_4_played"] = 11613;
 		//ID of Lane 6 played
-		(achievementTable)["lane_5_played"] = 11615;
+		achievementTable["lane_5_played"] = 11615;
 		//ID of Lane 7 played
-		(achievementTable)["lane_6_played"] = 11617;
+		achievementTable["lane_6_played"] = 11617;
 		//ID of Lane 8 played
-		(achievementTable)["lane_7_played"] = 11619;
+		achievementTable["lane_7_played"] = 11619;
 		//ID of 5 unlocked monsters
-		(achievementTable)["monster5"] = 11621;
+		achievementTable["monster5"] = 11621;
 		//ID of 20 unlocked monsters
-		(achievementTable)["monster20"] = 11623;
+		achievementTable["monster20"] = 11623;
 		//ID of 50 unlocked monsters
-		(achievementTable)["monster50"] = 11625;
+		achievementTable["monster50"] = 11625;
 		//ID of all monsters unlocked
-		(achievementTable)["monsterAll"] = 11627;
+		achievementTable["monsterAll"] = 11627;
 		//ID of tw share
-		(achievementTable)["shareTW"] = 11629;
+		achievementTable["shareTW"] = 11629;
 		//ID of fb share
-		(achievementTable)["shareFB"] = 11631;
+		achievementTable["shareFB"] = 11631;
 		//ID of 5 Gameplays
-		(achievementTable)["play5"] = 11633;
+		achievementTable["play5"] = 11633;
 		//ID of 20 Gameplays
-		(achievementTable)["play20"] = 11635;
+		achievementTable["play20"] = 11635;
 		//ID of 50 Gameplays
-		(achievementTable)["play50"] = 11637;
+		achievementTable["play50"] = 11637;
 		//ID of 100 played
-		(achievementTable)["play100"] = 11639;
+		achievementTable["play100"] = 11639;
 		//ID of 250 played
-		(achievementTable)["play250"] = 11641;
+		achievementTable["play250"] = 11641;
 		//ID of rate game
-		(achievementTable)["rate"] = 11643;
+		achievementTable["rate"] = 11643;
 		//ID of 1000 coins
-		(achievementTable)["coins1000"] = 11647;
+		achievementTable["coins1000"] = 11647;
 		//ID of 10000 coins
-		(achievementTable)["coins10000"] = 11649;
+		achievementTable["coins10000"] = 11649;
 		//ID of 50000 coins
-		(achievementTable)["coins50000"] = 11651;
+		achievementTable["coins50000"] = 11651;
 		//ID of 1000 point
-		(achievementTable)["point1000"] = 11653;
+		achievementTable["point1000"] = 11653;
 		//ID of 5000 point
-		(achievementTable)["point5000"] = 11655;
+		achievementTable["point5000"] = 11655;
 		//ID of 10000 point
-		(achievementTable)["point10000"] = 11657;
+		achievementTable["point10000"] = 11657;
 		//ID of 25000 point
-		(achievementTable)["point25000"] = 11659;
+		achievementTable["point25000"] = 11659;
 		//ID of 50000 point
-		(achievementTable)["point50000"] = 11661;
+		achievementTable["point50000"] = 11661;
 		//ID of 100000 point
-		(achievementTable)["point100000"] = 11663;
+		achievementTable["point100000"] = 11663;
 		//ID of 250000 point
-		(achievementTable)["point250000"] = 11665;
+		achievementTable["point250000"] = 11665;
 		//ID of 500000 point
-		(achievementTable)["point500000"] = 11667;
+		achievementTable["point500000"] = 11667;
 		//ID of 1000000 point
-		(achievementTable)["point1000000"] = 11669;
+		achievementTable["point1000000"] = 11669;
 		//ID of 5000000 point
-		(achievementTable)["point5000000"] = 11671;
+		achievementTable["point5000000"] = 11671;
 		//ID of 10000000 point
-		(achievementTable)["point10000000"] = 11673;
+		achievementTable["point10000000"] = 11673;
 		//ID of twitter
-		(achievementTable)["twitterAch"] = 11675;
+		achievementTable["twitterAch"] = 11675;
 		//ID of facebook
-		(achievementTable)["facebookAch"] = 11677;
+		achievementTable["facebookAch"] = 11677;
 		//ID of welnevoAch
-		(achievementTable)["welnevoAch"] = 11679;
+		achievementTable["welnevoAch"] = 11679;
 		//ID of lane1gold
-		(achievementTable)["lane1gold"] = 12969;
+		achievementTable["lane1gold"] = 12969;
 		//ID of lane2gold
-		(achievementTable)["lane2gold"] = 12971;
+		achievementTable["lane2gold"] = 12971;
 		//ID of lane3gold
-		(achievementTable)["lane3gold"] = 12973;
+		achievementTable["lane3gold"] = 12973;
 		//ID of lane4gold
-		(achievementTable)["lane4gold"] = 12975;
+		achievementTable["lane4gold"] = 12975;
 		//ID of lane5gold
-		(achievementTable)["lane5gold"] = 12977;
+		achievementTable["lane5gold"] = 12977;
 		//ID of lane6gold
-		(achievementTable)["lane6gold"] = 12979;
+		achievementTable["lane6gold"] = 12979;
 		//ID of lane7gold
-		(achievementTable)["lane7gold"] = 12981;
+		achievementTable["lane7gold"] = 12981;
 		//ID of lane8gold
-		(achievementTable)["lane8gold"] = 12983;
+		achievementTable["lane8gold"] = 12983;
 			
 		//set our static bool, so this gets executed only once
 		tableInited = true;

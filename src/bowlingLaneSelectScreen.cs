@@ -92,9 +92,9 @@ public class bowlingLaneSelectScreen : MonoBehaviour
 	{
 		// Buying needs coins at least equal to the price: with 500 coins and a price of 500, the
 		// buy goes through and leaves 0.
-		if ((PlayerPrefs.GetInt("myCoins",0)) >= ((int)(((int)publicVars.lanePrices[publicVars.lastLane]))))
+		if (PlayerPrefs.GetInt("myCoins",0) >= publicVars.lanePrices[publicVars.lastLane])
 		{
-			publicVars.addCoins(-((int)publicVars.lanePrices[publicVars.lastLane]));
+			publicVars.addCoins(-publicVars.lanePrices[publicVars.lastLane]);
 			this.buyDoneImage.SetActive(true);
 			this.buyDoneImage.SendMessage("blendOut", null, SendMessageOptions.DontRequireReceiver);
 			PlayerPrefs.SetInt((("Lane_" + publicVars.lastLane) + "_unlocked"), 1);

@@ -70,7 +70,7 @@ public class mainMonsterBehaviour : MonoBehaviour
         resetPosition = transform.position;
         // The texture index comes from the per-player key lastPlayer + "MonsterID", defaulting to
         // 0; it must lie within publicVars.myTextureArray.
-        gameObject.SendMessage("changeTexture", publicVars.myTextureArray[PlayerPrefs.GetInt(RuntimeServices.op_Addition((object) publicVars.lastPlayer, "MonsterID"), 0)], SendMessageOptions.DontRequireReceiver);
+        gameObject.SendMessage("changeTexture", publicVars.myTextureArray[PlayerPrefs.GetInt(RuntimeServices.op_Addition(publicVars.lastPlayer, "MonsterID"), 0)], SendMessageOptions.DontRequireReceiver);
     }
 
     public virtual void Update()
@@ -133,9 +133,9 @@ public class mainMonsterBehaviour : MonoBehaviour
         isIdling = false;
         startTime = myTimeScript.myRealTime;
         myTargetHole = newTarget;
-        if (((Array) myWhackAnim).Length > 0)
+        if (myWhackAnim.Length > 0)
         {
-            animation.CrossFadeQueued(myWhackAnim[UnityEngine.Random.Range(0, ((Array) myWhackAnim).Length)].name, 0.01f, QueueMode.PlayNow);
+            animation.CrossFadeQueued(myWhackAnim[UnityEngine.Random.Range(0, myWhackAnim.Length)].name, 0.01f, QueueMode.PlayNow);
         }
 
         gameObject.SendMessage("setLookAtObject", newTarget, SendMessageOptions.DontRequireReceiver);
@@ -187,18 +187,18 @@ public class mainMonsterBehaviour : MonoBehaviour
 
     public virtual void dieAnimMisses()
     {
-        if (((Array) myMissDieAnim).Length > 0)
+        if (myMissDieAnim.Length > 0)
         {
-            animation.CrossFadeQueued(myMissDieAnim[UnityEngine.Random.Range(0, ((Array) myMissDieAnim).Length)].name, 0.01f, QueueMode.PlayNow);
+            animation.CrossFadeQueued(myMissDieAnim[UnityEngine.Random.Range(0, myMissDieAnim.Length)].name, 0.01f, QueueMode.PlayNow);
         }
 
-        if (((Array) myMissDieSound).Length > 0)
+        if (myMissDieSound.Length > 0)
         {
             // Pitch is randomised before the sound check, so it changes even when sound is off.
             myAudioSource.pitch = UnityEngine.Random.Range(0.5f, 2f);
             if (publicVars.soundEnabled)
             {
-                myAudioSource.PlayOneShot(myMissDieSound[UnityEngine.Random.Range(0, ((Array) myMissDieSound).Length)], 1f);
+                myAudioSource.PlayOneShot(myMissDieSound[UnityEngine.Random.Range(0, myMissDieSound.Length)], 1f);
             }
         }
 
@@ -209,34 +209,34 @@ public class mainMonsterBehaviour : MonoBehaviour
 
     public virtual void dieAnimBomb()
     {
-        if (((Array) myBombDieAnim).Length > 0)
+        if (myBombDieAnim.Length > 0)
         {
-            animation.CrossFadeQueued(myBombDieAnim[UnityEngine.Random.Range(0, ((Array) myBombDieAnim).Length)].name, 0.01f, QueueMode.PlayNow);
+            animation.CrossFadeQueued(myBombDieAnim[UnityEngine.Random.Range(0, myBombDieAnim.Length)].name, 0.01f, QueueMode.PlayNow);
         }
 
-        if (((Array) myBombDieSound).Length > 0)
+        if (myBombDieSound.Length > 0)
         {
             myAudioSource.pitch = UnityEngine.Random.Range(0.5f, 2f);
             if (publicVars.soundEnabled)
             {
-                myAudioSource.PlayOneShot(myBombDieSound[UnityEngine.Random.Range(0, ((Array) myBombDieSound).Length)], 1f);
+                myAudioSource.PlayOneShot(myBombDieSound[UnityEngine.Random.Range(0, myBombDieSound.Length)], 1f);
             }
         }
     }
 
     public virtual System.Collections.IEnumerator newHighscore()
     {
-        if (((Array) myNewHighscoreAnim).Length > 0)
+        if (myNewHighscoreAnim.Length > 0)
         {
-            animation.CrossFadeQueued(myNewHighscoreAnim[UnityEngine.Random.Range(0, ((Array) myNewHighscoreAnim).Length)].name, 0.01f, QueueMode.PlayNow);
+            animation.CrossFadeQueued(myNewHighscoreAnim[UnityEngine.Random.Range(0, myNewHighscoreAnim.Length)].name, 0.01f, QueueMode.PlayNow);
         }
 
-        if (((Array) myNewHighscoreSound).Length > 0)
+        if (myNewHighscoreSound.Length > 0)
         {
             myAudioSource.pitch = UnityEngine.Random.Range(0.5f, 2f);
             if (publicVars.soundEnabled)
             {
-                myAudioSource.PlayOneShot(myNewHighscoreSound[UnityEngine.Random.Range(0, ((Array) myNewHighscoreSound).Length)], 1f);
+                myAudioSource.PlayOneShot(myNewHighscoreSound[UnityEngine.Random.Range(0, myNewHighscoreSound.Length)], 1f);
             }
         }
 

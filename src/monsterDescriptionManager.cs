@@ -49,33 +49,33 @@ public class monsterDescriptionManager : MonoBehaviour
 			yield break ;
 		}
 		ignoreInput = true;
-		PlayerPrefs.SetInt(((string)(RuntimeServices.op_Addition(((int)(publicVars.lastPlayer)),"MonsterID"))),((int)(myMonsterID))) ;
-		PlayerPrefs.SetString(((string)(RuntimeServices.op_Addition(RuntimeServices.op_Addition("monster_",((int)(myMonsterID))),"_name"))),((string)(myNameLabel.text))) ;
+		PlayerPrefs.SetInt(RuntimeServices.op_Addition(publicVars.lastPlayer,"MonsterID"),myMonsterID) ;
+		PlayerPrefs.SetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition("monster_",myMonsterID),"_name"),myNameLabel.text) ;
 		PlayerPrefs.Save() ;
 		myTarget.SendMessage("wasAccepted",null,SendMessageOptions.DontRequireReceiver) ;
 		if (publicVars.lastPlayer == 0)
 		{
 			player1Sign.SetActive(true) ;
-			player1Sign.SendMessage("SetName",PlayerPrefs.GetString(((string)(RuntimeServices.op_Addition(RuntimeServices.op_Addition("monster_",((int)(myMonsterID))),"_name"))), "CRAZY MONSTER"),SendMessageOptions.DontRequireReceiver) ;
-			player1Sign.transform.position = myTarget.transform.position + new Vector3(((int)(0)), 0.2f, 0.5f);
+			player1Sign.SendMessage("SetName",PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition("monster_",myMonsterID),"_name"), "CRAZY MONSTER"),SendMessageOptions.DontRequireReceiver) ;
+			player1Sign.transform.position = myTarget.transform.position + new Vector3(0, 0.2f, 0.5f);
 		}
 		if (publicVars.lastPlayer == 1)
 		{
 			player2Sign.SetActive(true) ;
-			player2Sign.SendMessage("SetName",PlayerPrefs.GetString(((string)(RuntimeServices.op_Addition(RuntimeServices.op_Addition("monster_",((int)(myMonsterID))),"_name"))), "CRAZY MONSTER"),SendMessageOptions.DontRequireReceiver) ;
-			player2Sign.transform.position = myTarget.transform.position + new Vector3(((int)(0)), 0.2f, 0.5f);
+			player2Sign.SendMessage("SetName",PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition("monster_",myMonsterID),"_name"), "CRAZY MONSTER"),SendMessageOptions.DontRequireReceiver) ;
+			player2Sign.transform.position = myTarget.transform.position + new Vector3(0, 0.2f, 0.5f);
 		}
 		if (publicVars.lastPlayer == 2)
 		{
 			player3Sign.SetActive(true) ;
-			player3Sign.SendMessage("SetName",PlayerPrefs.GetString(((string)(RuntimeServices.op_Addition(RuntimeServices.op_Addition("monster_",((int)(myMonsterID))),"_name"))), "CRAZY MONSTER"),SendMessageOptions.DontRequireReceiver) ;
-			player3Sign.transform.position = myTarget.transform.position + new Vector3(((int)(0)), 0.2f, 0.5f);
+			player3Sign.SendMessage("SetName",PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition("monster_",myMonsterID),"_name"), "CRAZY MONSTER"),SendMessageOptions.DontRequireReceiver) ;
+			player3Sign.transform.position = myTarget.transform.position + new Vector3(0, 0.2f, 0.5f);
 		}
 		if (publicVars.lastPlayer == 3)
 		{
 			player4Sign.SetActive(true) ;
-			player4Sign.SendMessage("SetName",PlayerPrefs.GetString(((string)(RuntimeServices.op_Addition(RuntimeServices.op_Addition("monster_",((int)(myMonsterID))),"_name"))), "CRAZY MONSTER"),SendMessageOptions.DontRequireReceiver) ;
-			player4Sign.transform.position = myTarget.transform.position + new Vector3(((int)(0)), 0.2f, 0.5f);
+			player4Sign.SendMessage("SetName",PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition("monster_",myMonsterID),"_name"), "CRAZY MONSTER"),SendMessageOptions.DontRequireReceiver) ;
+			player4Sign.transform.position = myTarget.transform.position + new Vector3(0, 0.2f, 0.5f);
 		}
 		if (publicVars.lastPlayer + 1  >=  publicVars.playerNum)
 		{
@@ -97,11 +97,11 @@ public class monsterDescriptionManager : MonoBehaviour
 		else
 		{
 			publicVars.lastPlayer += 1;
-			chooseCharSign.text = ((string)(RuntimeServices.op_Addition(RuntimeServices.op_Addition("PLAYER ",((int)(publicVars.lastPlayer + 1))),", PLEASE CHOOSE YOUR MONSTER!")));
+			chooseCharSign.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("PLAYER ",publicVars.lastPlayer + 1),", PLEASE CHOOSE YOUR MONSTER!");
 			myCam.SendMessage("releaseTarget",null,SendMessageOptions.DontRequireReceiver) ;
-			if (PlayerPrefs.GetInt(((string)(RuntimeServices.op_Addition(((int)(publicVars.lastPlayer)),"MonsterID"))), -1) > - 1)
+			if (PlayerPrefs.GetInt(RuntimeServices.op_Addition(publicVars.lastPlayer,"MonsterID"), -1) > - 1)
 			{
-				myCamX.SendMessage("setTargetPos",Mathf.Floor((float)PlayerPrefs.GetInt(((string)(RuntimeServices.op_Addition(((int)(publicVars.lastPlayer)),"MonsterID"))), 0) * 0.5f) * - 1.3f,SendMessageOptions.DontRequireReceiver) ;
+				myCamX.SendMessage("setTargetPos",Mathf.Floor(PlayerPrefs.GetInt(RuntimeServices.op_Addition(publicVars.lastPlayer,"MonsterID"), 0) * 0.5f) * - 1.3f,SendMessageOptions.DontRequireReceiver) ;
 			}
 			ignoreInput = false;
 		}
@@ -112,7 +112,7 @@ public class monsterDescriptionManager : MonoBehaviour
 		{
 			publicVars.addCoins(- publicVars.myPrice[myMonsterID]);
 			myTarget.SendMessage("setAvailable",true,SendMessageOptions.DontRequireReceiver) ;
-			PlayerPrefs.SetInt(((string)(RuntimeServices.op_Addition(RuntimeServices.op_Addition("monster_",((int)(myMonsterID))),"_unlocked"))),((int)(1))) ;
+			PlayerPrefs.SetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("monster_",myMonsterID),"_unlocked"),1) ;
 			PlayerPrefs.Save() ;
 			achievementManager.ownerAchievement();
 			achievementManager.checkMonsterAchievements();
@@ -133,14 +133,14 @@ public class monsterDescriptionManager : MonoBehaviour
 	
 	public virtual void  initMonster ( int monsterID  ){
 		myMonsterID = monsterID;
-		myNameLabel.text = PlayerPrefs.GetString(((string)(RuntimeServices.op_Addition(RuntimeServices.op_Addition("monster_",((int)(monsterID))),"_name"))), "CRAZY MONSTER");
-		myPriceLabel.text = (string)RuntimeServices.op_Addition("COST: ", publicVars.myPrice[monsterID].ToString());
-		isAvailable = PlayerPrefs.GetInt(((string)(RuntimeServices.op_Addition(RuntimeServices.op_Addition("monster_",((int)(monsterID))),"_unlocked"))), 0) == 1;
+		myNameLabel.text = PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition("monster_",monsterID),"_name"), "CRAZY MONSTER");
+		myPriceLabel.text = RuntimeServices.op_Addition("COST: ", publicVars.myPrice[monsterID].ToString());
+		isAvailable = PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("monster_",monsterID),"_unlocked"), 0) == 1;
 		if (!isAvailable)
 		{
 			if (publicVars.myPrice[monsterID] > PlayerPrefs.GetInt("myCoins", 0))
 			{
-				myPriceLabel.text = (string)RuntimeServices.op_Addition(myPriceLabel.text, " | RECHARGE AT SHOP!");
+				myPriceLabel.text = RuntimeServices.op_Addition(myPriceLabel.text, " | RECHARGE AT SHOP!");
 			}
 		}
 	}
@@ -216,7 +216,7 @@ public class monsterDescriptionManager : MonoBehaviour
 			publicVars.selectBGActive = true;
 		}
 		publicVars.monsterSelectEnabled = false;
-		myNameLabel.text = PlayerPrefs.GetString(((string)(RuntimeServices.op_Addition(RuntimeServices.op_Addition("monster_",PlayerPrefs.GetInt("0MonsterID",0).ToString()),"_name"))), "CRAZY MONSTER");
+		myNameLabel.text = PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition("monster_",PlayerPrefs.GetInt("0MonsterID",0).ToString()),"_name"), "CRAZY MONSTER");
 		if (standardName)
 		{
 			standardName.SetActive(false) ;
@@ -234,7 +234,7 @@ public class monsterDescriptionManager : MonoBehaviour
 	public virtual void  hideMe (){
 		publicVars.selectBGActive = false;
 		publicVars.monsterSelectEnabled = true;
-		PlayerPrefs.SetString(((string)(RuntimeServices.op_Addition(RuntimeServices.op_Addition("monster_",((int)(myMonsterID))),"_name"))),((string)(myNameLabel.text))) ;
+		PlayerPrefs.SetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition("monster_",myMonsterID),"_name"),myNameLabel.text) ;
 		PlayerPrefs.Save() ;
 		publicVars.selectionCamActive = true;
 		if (myBackGround)

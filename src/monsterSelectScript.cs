@@ -44,7 +44,7 @@ public class monsterSelectScript : MonoBehaviour
 	public virtual void  initMonster ( int newID  ){
 		myID = newID;
 		gameObject.SendMessage("changeTexture",publicVars.myTextureArray[newID],SendMessageOptions.DontRequireReceiver) ;
-		myAvailableGO.SetActive(PlayerPrefs.GetInt(((string)(RuntimeServices.op_Addition(RuntimeServices.op_Addition("monster_",((int)(myID))),"_unlocked"))), 0) == 1) ;
+		myAvailableGO.SetActive(PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("monster_",myID),"_unlocked"), 0) == 1) ;
 	}
 	
 	public virtual void  Start (){
@@ -52,11 +52,11 @@ public class monsterSelectScript : MonoBehaviour
 	}
 	
 	public virtual void  Update (){
-		if (UnityEngine.Random.Range((float)0, 1f) < 0.0025f)
+		if (UnityEngine.Random.Range(0f, 1f) < 0.0025f)
 		{
-			if (((System.Array)(specialIdleAnims)).Length > 0)
+			if (specialIdleAnims.Length > 0)
 			{
-				myAnimObject.animation.CrossFadeQueued(specialIdleAnims[UnityEngine.Random.Range(0, ((int)(((System.Array)(specialIdleAnims)).Length)))].name,0.5f,QueueMode.PlayNow) ;
+				myAnimObject.animation.CrossFadeQueued(specialIdleAnims[UnityEngine.Random.Range(0, specialIdleAnims.Length)].name,0.5f,QueueMode.PlayNow) ;
 			}
 			myAnimObject.animation.CrossFadeQueued(idleAnim.name,0.1f,QueueMode.CompleteOthers) ;
 		}
@@ -75,7 +75,7 @@ public class monsterSelectScript : MonoBehaviour
 				mouseDown = true;
 				startMousePos = Input.mousePosition;
 				ray = GUI_CAM.ScreenPointToRay(Input.mousePosition);
-				if (Physics.Raycast(((Ray)(ray)), out hit, ((float)(100))))
+				if (Physics.Raycast((Ray)ray, out hit, 100))
 				{
 					if (hit.transform.gameObject == gameObject)
 					{
@@ -99,7 +99,7 @@ public class monsterSelectScript : MonoBehaviour
 			if (Vector2.Distance(startMousePos, Input.mousePosition) <= 30)
 			{
 				ray = GUI_CAM.ScreenPointToRay(Input.mousePosition);
-				if (Physics.Raycast(((Ray)(ray)), out hit, ((float)(100))))
+				if (Physics.Raycast((Ray)ray, out hit, 100))
 				{
 					if (hit.transform.gameObject == gameObject)
 					{
@@ -130,7 +130,7 @@ public class monsterSelectScript : MonoBehaviour
 	}
 	
 	public virtual void  showMe (){
-		myAvailableGO.SetActive(PlayerPrefs.GetInt(((string)(RuntimeServices.op_Addition(RuntimeServices.op_Addition("monster_",((int)(myID))),"_unlocked"))), 0) == 1) ;
+		myAvailableGO.SetActive(PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("monster_",myID),"_unlocked"), 0) == 1) ;
 		foreach (GameObject go in myShowObjects)
 		{
 			go.SetActive(true) ;
@@ -158,14 +158,14 @@ public class monsterSelectScript : MonoBehaviour
 	}
 	
 	public virtual void  wasSelected (){
-		if (((System.Array)(selectAnim)).Length > 0 && myAnimObject)
+		if (selectAnim.Length > 0 && myAnimObject)
 		{
-			myAnimObject.animation.CrossFadeQueued(selectAnim[UnityEngine.Random.Range(0, ((int)(((System.Array)(selectAnim)).Length)))].name,0.5f,QueueMode.PlayNow) ;
+			myAnimObject.animation.CrossFadeQueued(selectAnim[UnityEngine.Random.Range(0, selectAnim.Length)].name,0.5f,QueueMode.PlayNow) ;
 		}
 		myAnimObject.animation.CrossFadeQueued(idleAnim.name,0.1f,QueueMode.CompleteOthers) ;
-		if (((System.Array)(selectSound)).Length > 0)
+		if (selectSound.Length > 0)
 		{
-			if (UnityEngine.Random.Range(((float)(0)), 1f) < 0.1f)
+			if (UnityEngine.Random.Range(0f, 1f) < 0.1f)
 			{
 				dumAud.pitch = UnityEngine.Random.Range(0.5f, 2f);
 			}
@@ -174,7 +174,7 @@ public class monsterSelectScript : MonoBehaviour
 				dumAud.pitch = UnityEngine.Random.Range(1.1f, 2f);
 			}
 			dumAud.loop = false;
-			dumAud.clip = selectSound[UnityEngine.Random.Range(0, ((int)(((System.Array)(selectSound)).Length)))];
+			dumAud.clip = selectSound[UnityEngine.Random.Range(0, selectSound.Length)];
 			if (publicVars.soundEnabled)
 			{
 				dumAud.Play() ;
@@ -183,14 +183,14 @@ public class monsterSelectScript : MonoBehaviour
 	}
 	
 	public virtual void  wasAccepted (){
-		if (((System.Array)(acceptAnim)).Length > 0 && myAnimObject)
+		if (acceptAnim.Length > 0 && myAnimObject)
 		{
-			myAnimObject.animation.CrossFadeQueued(acceptAnim[UnityEngine.Random.Range(0, ((int)(((System.Array)(acceptAnim)).Length)))].name,0.5f,QueueMode.PlayNow) ;
+			myAnimObject.animation.CrossFadeQueued(acceptAnim[UnityEngine.Random.Range(0, acceptAnim.Length)].name,0.5f,QueueMode.PlayNow) ;
 		}
 		myAnimObject.animation.CrossFadeQueued(idleAnim.name,0.1f,QueueMode.CompleteOthers) ;
-		if (((System.Array)(acceptSound)).Length > 0)
+		if (acceptSound.Length > 0)
 		{
-			if (UnityEngine.Random.Range(((float)(0)), 1f) < 0.1f)
+			if (UnityEngine.Random.Range(0f, 1f) < 0.1f)
 			{
 				dumAud.pitch = UnityEngine.Random.Range(0.5f, 2f);
 			}
@@ -199,7 +199,7 @@ public class monsterSelectScript : MonoBehaviour
 				dumAud.pitch = UnityEngine.Random.Range(1.1f, 2f);
 			}
 			dumAud.loop = false;
-			dumAud.clip = acceptSound[UnityEngine.Random.Range(0, ((int)(((System.Array)(acceptSound)).Length)))];
+			dumAud.clip = acceptSound[UnityEngine.Random.Range(0, acceptSound.Length)];
 			if (publicVars.soundEnabled)
 			{
 				dumAud.Play() ;
@@ -208,14 +208,14 @@ public class monsterSelectScript : MonoBehaviour
 	}
 	
 	public virtual void  wasPurchased (){
-		if (((System.Array)(purchaseAnim)).Length > 0 && myAnimObject)
+		if (purchaseAnim.Length > 0 && myAnimObject)
 		{
-			myAnimObject.animation.CrossFadeQueued(purchaseAnim[UnityEngine.Random.Range(0, ((int)(((System.Array)(purchaseAnim)).Length)))].name,0.5f,QueueMode.PlayNow) ;
+			myAnimObject.animation.CrossFadeQueued(purchaseAnim[UnityEngine.Random.Range(0, purchaseAnim.Length)].name,0.5f,QueueMode.PlayNow) ;
 		}
 		myAnimObject.animation.CrossFadeQueued(idleAnim.name,0.1f,QueueMode.CompleteOthers) ;
-		if (((System.Array)(purchaseSound)).Length > 0)
+		if (purchaseSound.Length > 0)
 		{
-			if (UnityEngine.Random.Range(((float)(0)), 1f) < 0.1f)
+			if (UnityEngine.Random.Range(0f, 1f) < 0.1f)
 			{
 				dumAud.pitch = UnityEngine.Random.Range(0.5f, 2f);
 			}
@@ -224,7 +224,7 @@ public class monsterSelectScript : MonoBehaviour
 				dumAud.pitch = UnityEngine.Random.Range(1.1f, 2f);
 			}
 			dumAud.loop = false;
-			dumAud.clip = purchaseSound[UnityEngine.Random.Range(0, ((int)(((System.Array)(purchaseSound)).Length)))];
+			dumAud.clip = purchaseSound[UnityEngine.Random.Range(0, purchaseSound.Length)];
 			if (publicVars.soundEnabled)
 			{
 				dumAud.Play() ;
@@ -233,14 +233,14 @@ public class monsterSelectScript : MonoBehaviour
 	}
 	
 	public virtual void  wasCancelled (){
-		if (((System.Array)(cancelAnim)).Length > 0 && myAnimObject)
+		if (cancelAnim.Length > 0 && myAnimObject)
 		{
-			myAnimObject.animation.CrossFadeQueued(cancelAnim[UnityEngine.Random.Range(0, ((int)(((System.Array)(cancelAnim)).Length)))].name,0.5f,QueueMode.PlayNow) ;
+			myAnimObject.animation.CrossFadeQueued(cancelAnim[UnityEngine.Random.Range(0, cancelAnim.Length)].name,0.5f,QueueMode.PlayNow) ;
 		}
 		myAnimObject.animation.CrossFadeQueued(idleAnim.name,0.1f,QueueMode.CompleteOthers) ;
-		if (((System.Array)(cancelSound)).Length > 0)
+		if (cancelSound.Length > 0)
 		{
-			if (UnityEngine.Random.Range(((float)(0)), 1f) < 0.1f)
+			if (UnityEngine.Random.Range(0f, 1f) < 0.1f)
 			{
 				dumAud.pitch = UnityEngine.Random.Range(0.5f, 2f);
 			}
@@ -249,7 +249,7 @@ public class monsterSelectScript : MonoBehaviour
 				dumAud.pitch = UnityEngine.Random.Range(1.1f, 2f);
 			}
 			dumAud.loop = false;
-			dumAud.clip = cancelSound[UnityEngine.Random.Range(0, ((int)(((System.Array)(cancelSound)).Length)))];
+			dumAud.clip = cancelSound[UnityEngine.Random.Range(0, cancelSound.Length)];
 			if (publicVars.soundEnabled)
 			{
 				dumAud.Play() ;
@@ -258,14 +258,14 @@ public class monsterSelectScript : MonoBehaviour
 	}
 	
 	public virtual void  notPossible (){
-		if (((System.Array)(notPossibleAnim)).Length > 0 && myAnimObject)
+		if (notPossibleAnim.Length > 0 && myAnimObject)
 		{
-			myAnimObject.animation.PlayQueued(notPossibleAnim[UnityEngine.Random.Range(0, ((int)(((System.Array)(notPossibleAnim)).Length)))].name,QueueMode.PlayNow) ;
+			myAnimObject.animation.PlayQueued(notPossibleAnim[UnityEngine.Random.Range(0, notPossibleAnim.Length)].name,QueueMode.PlayNow) ;
 		}
 		myAnimObject.animation.CrossFadeQueued(idleAnim.name,0.1f,QueueMode.CompleteOthers) ;
-		if (((System.Array)(notPossibleSound)).Length > 0)
+		if (notPossibleSound.Length > 0)
 		{
-			if (UnityEngine.Random.Range(((float)(0)), 1f) < 0.1f)
+			if (UnityEngine.Random.Range(0f, 1f) < 0.1f)
 			{
 				dumAud.pitch = UnityEngine.Random.Range(0.5f, 2f);
 			}
@@ -274,7 +274,7 @@ public class monsterSelectScript : MonoBehaviour
 				dumAud.pitch = UnityEngine.Random.Range(1.1f, 2f);
 			}
 			dumAud.loop = false;
-			dumAud.clip = notPossibleSound[UnityEngine.Random.Range(0, ((int)(((System.Array)(notPossibleSound)).Length)))];
+			dumAud.clip = notPossibleSound[UnityEngine.Random.Range(0, notPossibleSound.Length)];
 			if (publicVars.soundEnabled)
 			{
 				dumAud.Play() ;

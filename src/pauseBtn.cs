@@ -31,7 +31,7 @@ public class pauseBtn : MonoBehaviour
 			{
 				var ray =  GUI_CAM.ScreenPointToRay(Input.mousePosition);
 				RaycastHit hit = new RaycastHit();
-				if (Physics.Raycast(ray, out hit, ((float)(100))))
+				if (Physics.Raycast(ray, out hit, 100))
 				{
 					if (hit.transform.gameObject == gameObject)
 					{

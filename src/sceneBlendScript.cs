@@ -140,7 +140,7 @@ public class sceneBlendScript : MonoBehaviour
 		}
 		if (this.myAnimObject)
 		{
-			this.myAnimObject.animation.Play(((UnityEngine.Object)this.blendInAnimation).name);
+			this.myAnimObject.animation.Play(this.blendInAnimation.name);
 		}
 		// The flag clears without waiting for the animation, so a new blend-in may start while it
 		// still plays.
@@ -152,7 +152,7 @@ public class sceneBlendScript : MonoBehaviour
 	{
 		if (this.myAnimObject)
 		{
-			this.myAnimObject.animation.Play(((UnityEngine.Object)this.blendOutAnimation).name);
+			this.myAnimObject.animation.Play(this.blendOutAnimation.name);
 			// Playing and stopping at once puts the object in the clip's first-frame pose without
 			// animating it.
 			this.myAnimObject.animation.Stop();
@@ -216,7 +216,7 @@ public class sceneBlendScript : MonoBehaviour
 		}
 		if (this.myAnimObject)
 		{
-			this.myAnimObject.animation.Play(((UnityEngine.Object)this.blendOutAnimation).name);
+			this.myAnimObject.animation.Play(this.blendOutAnimation.name);
 		}
 		{
 			int i = 0;

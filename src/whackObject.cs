@@ -72,33 +72,33 @@ public class whackObject : MonoBehaviour
             item.enabled = true;
         }
 
-        if (((Array) objectAppearAnim).Length > 0)
+        if (objectAppearAnim.Length > 0)
         {
-            animation.CrossFadeQueued(objectAppearAnim[UnityEngine.Random.Range(0, ((Array) objectAppearAnim).Length)].name, 0.1f, QueueMode.PlayNow);
+            animation.CrossFadeQueued(objectAppearAnim[UnityEngine.Random.Range(0, objectAppearAnim.Length)].name, 0.1f, QueueMode.PlayNow);
         }
 
-        if (((Array) idleAnim).Length > 0)
+        if (idleAnim.Length > 0)
         {
             // CompleteOthers queues idle to start only after the appear clip ends.
-            animation.CrossFadeQueued(idleAnim[UnityEngine.Random.Range(0, ((Array) idleAnim).Length)].name, 0.1f, QueueMode.CompleteOthers);
+            animation.CrossFadeQueued(idleAnim[UnityEngine.Random.Range(0, idleAnim.Length)].name, 0.1f, QueueMode.CompleteOthers);
         }
 
-        if (((Array) objectAppearSound).Length > 0)
+        if (objectAppearSound.Length > 0)
         {
             // Pitch range here is 0.9–2, narrower than the 0.5–2 used by the other effects.
             myAudioSource.pitch = UnityEngine.Random.Range(0.9f, 2f);
             if (publicVars.soundEnabled)
             {
-                myAudioSource.PlayOneShot(objectAppearSound[UnityEngine.Random.Range(0, ((Array) objectAppearSound).Length)], 1f);
+                myAudioSource.PlayOneShot(objectAppearSound[UnityEngine.Random.Range(0, objectAppearSound.Length)], 1f);
             }
         }
 
-        if (((Array) objectAppearParticles).Length <= 0)
+        if (objectAppearParticles.Length <= 0)
         {
             yield break;
         }
 
-        dumPosition = UnityEngine.Random.Range(0, ((Array) objectAppearParticles).Length);
+        dumPosition = UnityEngine.Random.Range(0, objectAppearParticles.Length);
         // Appear particles take this object's rotation; the other effects use the prefab's own
         // rotation.
         var newParticles = (GameObject) UnityEngine.Object.Instantiate(objectAppearParticles[dumPosition], transform.position, transform.rotation);
@@ -117,9 +117,9 @@ public class whackObject : MonoBehaviour
         }
 
         isWhacked = true;
-        if (((Array) objectDisappearAnim).Length > 0)
+        if (objectDisappearAnim.Length > 0)
         {
-            animation.Play(objectDisappearAnim[UnityEngine.Random.Range(0, ((Array) objectDisappearAnim).Length)].name);
+            animation.Play(objectDisappearAnim[UnityEngine.Random.Range(0, objectDisappearAnim.Length)].name);
         }
 
         var i = 0;
@@ -150,23 +150,23 @@ public class whackObject : MonoBehaviour
             item.enabled = true;
         }
 
-        if (((Array) objectDisappearAnim).Length > 0)
+        if (objectDisappearAnim.Length > 0)
         {
-            animation.CrossFadeQueued(objectDisappearAnim[UnityEngine.Random.Range(0, ((Array) objectDisappearAnim).Length)].name, 0.1f, QueueMode.PlayNow);
+            animation.CrossFadeQueued(objectDisappearAnim[UnityEngine.Random.Range(0, objectDisappearAnim.Length)].name, 0.1f, QueueMode.PlayNow);
         }
 
-        if (((Array) objectDisappearSound).Length > 0)
+        if (objectDisappearSound.Length > 0)
         {
             myAudioSource.pitch = UnityEngine.Random.Range(0.5f, 2f);
             if (publicVars.soundEnabled)
             {
-                myAudioSource.PlayOneShot(objectDisappearSound[UnityEngine.Random.Range(0, ((Array) objectDisappearSound).Length)], 1f);
+                myAudioSource.PlayOneShot(objectDisappearSound[UnityEngine.Random.Range(0, objectDisappearSound.Length)], 1f);
             }
         }
 
-        if (((Array) objectDisappearParticles).Length > 0)
+        if (objectDisappearParticles.Length > 0)
         {
-            dumPosition = UnityEngine.Random.Range(0, ((Array) objectDisappearParticles).Length);
+            dumPosition = UnityEngine.Random.Range(0, objectDisappearParticles.Length);
             var dumPart = (GameObject) UnityEngine.Object.Instantiate(objectDisappearParticles[dumPosition], transform.position, objectDisappearParticles[dumPosition].transform.rotation);
         }
 
@@ -193,30 +193,30 @@ public class whackObject : MonoBehaviour
             item.enabled = true;
         }
 
-        if (((Array) whackAnim).Length > 0)
+        if (whackAnim.Length > 0)
         {
-            animation.CrossFadeQueued(whackAnim[UnityEngine.Random.Range(0, ((Array) whackAnim).Length)].name, 0.1f, QueueMode.PlayNow);
+            animation.CrossFadeQueued(whackAnim[UnityEngine.Random.Range(0, whackAnim.Length)].name, 0.1f, QueueMode.PlayNow);
         }
 
-        if (((Array) whackSound).Length > 0)
+        if (whackSound.Length > 0)
         {
             myAudioSource.pitch = UnityEngine.Random.Range(0.5f, 2f);
             if (publicVars.soundEnabled)
             {
-                myAudioSource.PlayOneShot(whackSound[UnityEngine.Random.Range(0, ((Array) whackSound).Length)], 1f);
+                myAudioSource.PlayOneShot(whackSound[UnityEngine.Random.Range(0, whackSound.Length)], 1f);
             }
         }
 
-        if (((Array) whackParticles).Length > 0)
+        if (whackParticles.Length > 0)
         {
-            dumPosition = UnityEngine.Random.Range(0, ((Array) whackParticles).Length);
+            dumPosition = UnityEngine.Random.Range(0, whackParticles.Length);
             var newParticles = (GameObject) UnityEngine.Object.Instantiate(whackParticles[dumPosition], transform.position, whackParticles[dumPosition].transform.rotation);
         }
 
         // A second particle set is drawn independently, so a hit can spawn two effects.
-        if (((Array) whackParticles2).Length > 0)
+        if (whackParticles2.Length > 0)
         {
-            dumPosition = UnityEngine.Random.Range(0, ((Array) whackParticles2).Length);
+            dumPosition = UnityEngine.Random.Range(0, whackParticles2.Length);
             var newParticles2 = (GameObject) UnityEngine.Object.Instantiate(whackParticles2[dumPosition], transform.position, whackParticles2[dumPosition].transform.rotation);
         }
 
