@@ -35,26 +35,18 @@ public class alwaysLookAt : MonoBehaviour
         // Locking writes raw quaternion components, not Euler angles, and the result is not
         // renormalised.
         transform.LookAt(lookAtObject.transform);
-        float num;
-        Quaternion quaternion;
-        float num2;
-        Quaternion quaternion2;
-        float num3;
-        Quaternion quaternion3;
         if (lockX)
         {
-            num = myStartRotation.x;
-            quaternion = transform.rotation;
-            quaternion.x = num;
-            transform.rotation = quaternion;
+            Quaternion rotation = transform.rotation;
+            rotation.x = myStartRotation.x;
+            transform.rotation = rotation;
         }
 
         if (lockY)
         {
-            num2 = myStartRotation.y;
-            quaternion2 = transform.rotation;
-            quaternion2.y = num2;
-            transform.rotation = quaternion2;
+            Quaternion rotation = transform.rotation;
+            rotation.y = myStartRotation.y;
+            transform.rotation = rotation;
         }
 
         // Without a Z lock the method ends here.
@@ -63,10 +55,9 @@ public class alwaysLookAt : MonoBehaviour
             return;
         }
 
-        num3 = myStartRotation.z;
-        quaternion3 = transform.rotation;
-        quaternion3.z = num3;
-        transform.rotation = quaternion3;
+        Quaternion lockedRotation = transform.rotation;
+        lockedRotation.z = myStartRotation.z;
+        transform.rotation = lockedRotation;
     }
 
     public virtual void setLookAtObject(GameObject GO)

@@ -16,20 +16,16 @@ using System.Collections;
 
 		public void Start () {
 			publicVars.songNum=4;
-			int i=0;
-			i=4;
 			// Hides the slots from 4 down to playerNum+1. With 2 players, slots 4 and 3 are
 			// hidden.
-			for (;i>publicVars.playerNum;i--) {
+			for (int i=4;i>publicVars.playerNum;i--) {
 				monsterObject[i-1].SetActive(false);
 				monsterNameLabel[i-1].text="";
 				monsterNamePoints[i-1].text="";
 			}
 
-			int[] playerPoints;
-			playerPoints=new int[4];
-				i=0;
-				for (;i<4;i++) {
+			int[] playerPoints=new int[4];
+			for (int i=0;i<4;i++) {
 				playerPoints[i]=0;
 				if (i<publicVars.playerNum) {
 					// A player's total is the sum of rounds 0 to 4, with missing rounds counted as
@@ -39,8 +35,7 @@ using System.Collections;
 				}
 			}
 
-			int[] playerNum;
-			playerNum=new int[4] {0,1,2,3};
+			int[] playerNum=new int[4] {0,1,2,3};
 			int myNum;
 			bool changed=false;
 
@@ -49,8 +44,7 @@ using System.Collections;
 			// keep their current order.
 			while (!changed) {
 				changed=true;
-				i=0;
-				for (;i<publicVars.playerNum;i++) {
+				for (int i=0;i<publicVars.playerNum;i++) {
 				for (int j=i+1;j<publicVars.playerNum;j++) {
 				if (playerPoints[playerNum[i]]<playerPoints[playerNum[j]]) {
 				myNum=playerNum[i];
@@ -62,8 +56,7 @@ using System.Collections;
 				}
 			}
 
-			i=0;
-			for (;i<publicVars.playerNum;i++) {
+			for (int i=0;i<publicVars.playerNum;i++) {
 			monsterObject[i].SendMessage("changeTexture",PlayerPrefs.GetInt(playerNum[i]+"MonsterID",0),SendMessageOptions.DontRequireReceiver);
 			monsterNamePoints[i].text=playerPoints[playerNum[i]].ToString();
 			// Falls back to "PLAYER n", counting players from 1.

@@ -35,19 +35,16 @@ public class bowlingLaneSelectScreen : MonoBehaviour
 		{
 			this.disableMe();
 		}
-		return;
 	}
 
 	public void Update()
 	{
-		return;
 	}
 
 	public void activateMe()
 	{
 		publicVars.lastPlayer = 0;
 		this.myHighScoreLabel.text = PlayerPrefs.GetInt((("Lane_" + publicVars.lastLane) + "_highscore")).ToString();
-		return;
 	}
 
 	public void disableMe()
@@ -63,7 +60,6 @@ public class bowlingLaneSelectScreen : MonoBehaviour
 			this.gameObject.SetActive(false);
 			publicVars.isPaused = false;
 		}
-		return;
 	}
 
 	public void playLane()
@@ -85,7 +81,6 @@ public class bowlingLaneSelectScreen : MonoBehaviour
 			this.myNameGO.SendMessage("SetName", PlayerPrefs.GetString((("monster_" + PlayerPrefs.GetInt(publicVars.lastPlayer + "MonsterID", 0)) + "_name"), "CRAZY MONSTER"), SendMessageOptions.DontRequireReceiver);
 		}
 		this.myPlayGround.SendMessage("startGame", publicVars.round, SendMessageOptions.DontRequireReceiver);
-		return;
 	}
 
 	public void buyLane()
@@ -105,7 +100,6 @@ public class bowlingLaneSelectScreen : MonoBehaviour
 			// If coins are short, the shop opens and nothing is unlocked.
 			this.myPurchaseScreen.SendMessage("activateMe", null, SendMessageOptions.DontRequireReceiver);
 		}
-		return;
 	}
 
 	public IEnumerator nextLane()
@@ -123,7 +117,6 @@ public class bowlingLaneSelectScreen : MonoBehaviour
 		// laneSelectPressed is never reset here, so later presses stay ignored.
 		yield return new WaitForSeconds(1f);
 		publicVars.loadNextLane();
-		yield break;
 	}
 
 	public IEnumerator prevLane()
@@ -139,7 +132,6 @@ public class bowlingLaneSelectScreen : MonoBehaviour
 		}
 		yield return new WaitForSeconds(1f);
 		publicVars.loadPrevLane();
-		yield break;
 	}
 
 	public void updateLane()
@@ -166,11 +158,9 @@ public class bowlingLaneSelectScreen : MonoBehaviour
 			}
 		this.myLanePrice.text = publicVars.lanePrices[publicVars.lastLane].ToString();
 		}
-		return;
 	}
 
 	public void Main()
 	{
-		return;
 	}
 }

@@ -30,7 +30,7 @@ public class bowlingPauseScreen : MonoBehaviour {
     private float ignoreTime;
 
 	// Use this for initialization
-	new public void Start () {
+	public void Start () {
 		publicVars.isPaused = true;
         bannerAdManager.allowBanners = true;
         ignoreTime = myTimeScript.myRealTime + myIgnoreDelay;

@@ -235,8 +235,7 @@ public class publicVars : UnityEngine.MonoBehaviour {
 			// are written.
 			UnityEngine.PlayerPrefs.DeleteAll();
 			UnityEngine.PlayerPrefs.SetInt("isInited", 1);
-			int i = 0;
-			for (i = 0; i < 100; i++)
+			for (int i = 0; i < 100; i++)
 			{
 				UnityEngine.PlayerPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("monster_", i), "_unlocked"), 0);
 			}
@@ -246,8 +245,7 @@ public class publicVars : UnityEngine.MonoBehaviour {
 			UnityEngine.PlayerPrefs.SetInt("soundEnabled", 1);
 			soundEnabled = true;
 			UnityEngine.PlayerPrefs.SetInt("musicEnabled", 1);
-			i = 0;
-			for (i = 0; i < lanePrices.Length; i++)
+			for (int i = 0; i < lanePrices.Length; i++)
 			{
 				UnityEngine.PlayerPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("Lane_", i), "_unlocked"), 0);
 			}
@@ -487,8 +485,7 @@ public class publicVars : UnityEngine.MonoBehaviour {
 	public static void setPrice()
 	{
 		bool usedMonster = false;
-		int i = 0;
-		for (i = 0; i < 100; i++)
+		for (int i = 0; i < 100; i++)
 		{
 			if (UnityEngine.PlayerPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("monster_", i), "_unlocked"), 0) == 1)
 			{
@@ -501,16 +498,14 @@ public class publicVars : UnityEngine.MonoBehaviour {
 		}
 		if (usedMonster)
 		{
-			i = 0;
-			for (i = 0; i < 100; i++)
+			for (int i = 0; i < 100; i++)
 			{
 				myPrice[i] = 200;
 			}
 		}
 		else
 		{
-			i = 0;
-			for (i = 0; i < 100; i++)
+			for (int i = 0; i < 100; i++)
 			{
 				myPrice[i] = UnityEngine.Mathf.Max(UnityEngine.PlayerPrefs.GetInt("myCoins", 0), 1);
 			}
@@ -531,9 +526,8 @@ public class publicVars : UnityEngine.MonoBehaviour {
 	/// </summary>
 	public static void setOwnage()
 	{
-		int i = 0;
 		myVarsDictFloat["myMultiplier"] = 1f;
-		for (i = 0; i < 100; i++)
+		for (int i = 0; i < 100; i++)
 		{
 			ownership[i] = UnityEngine.PlayerPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("monster_", i), "_unlocked"), 0) == 1;
 			if (ownership[i])
@@ -574,8 +568,7 @@ public class publicVars : UnityEngine.MonoBehaviour {
 		steerSymbol[UnityEngine.Mathf.Round(7800f) / 100] = 3;
 		steerSymbol[UnityEngine.Mathf.Round(9750f) / 100] = 4;
 		steerSymbol[UnityEngine.Mathf.Round(11700f) / 100] = 5;
-		int i = 0;
-		for (i = 0; i < 100; i++)
+		for (int i = 0; i < 100; i++)
 		{
 			// Every ball uses the same steering of 2.5, which is not a key in steerSymbol.
 			ballSteering[i] = 2.5f;
@@ -590,8 +583,7 @@ public class publicVars : UnityEngine.MonoBehaviour {
 		minSpeedParams[9] = new UnityEngine.Vector3(0, 0, 190);
 		minSpeedParams[11] = new UnityEngine.Vector3(0, 0, 220);
 		minSpeedParams[13] = new UnityEngine.Vector3(0, 0, 250);
-		int i = 0;
-		for (i = 0; i < 100; i++)
+		for (int i = 0; i < 100; i++)
 		{
 			// A weight with no entry in the table gives null, and the cast then throws. Every
 			// ballWeight value must be one of 5, 7, 9, 11 or 13.
@@ -607,8 +599,7 @@ public class publicVars : UnityEngine.MonoBehaviour {
 		maxSpeedParams[9] = new UnityEngine.Vector3(120, 0, 350);
 		maxSpeedParams[11] = new UnityEngine.Vector3(150, 0, 400);
 		maxSpeedParams[13] = new UnityEngine.Vector3(200, 0, 450);
-		int i = 0;
-		for (i = 0; i < 100; i++)
+		for (int i = 0; i < 100; i++)
 		{
 			maxSpeed[i] = (UnityEngine.Vector3)maxSpeedParams[ballWeight[i]];
 		}
@@ -622,8 +613,7 @@ public class publicVars : UnityEngine.MonoBehaviour {
 		weightLabel[9] = 3;
 		weightLabel[11] = 4;
 		weightLabel[13] = 5;
-		int i = 0;
-		for (i = 0; i < 100; i++)
+		for (int i = 0; i < 100; i++)
 		{
 			// Every monster gets weight 7, which maps to label 2 and to the weight-7 speed
 			// entries.

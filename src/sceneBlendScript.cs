@@ -79,14 +79,9 @@ public class sceneBlendScript : MonoBehaviour
 		{
 			yield return new WaitForSeconds(this.blendInDelay);
 		}
+		foreach (GameObject sprite in this.blendSprites)
 		{
-			int i = 0;
-			GameObject[] sprites = this.blendSprites;
-			for (int count = sprites.Length; i < count; i ++)
-			{
-				GameObject sprite = sprites[i];
-				sprite.SetActive(true);
-			}
+			sprite.SetActive(true);
 		}
 		if ((publicVars.soundEnabled && this.blendInSound))
 		{
@@ -102,41 +97,24 @@ public class sceneBlendScript : MonoBehaviour
 				AudioSource.PlayClipAtPoint(this.blendInSound, this.transform.position);
 			}
 		}
+		foreach (MonoBehaviour script in this.blendInScripts)
 		{
-			int i = 0;
-			MonoBehaviour[] scripts = this.blendInScripts;
-			for (int count = scripts.Length; i < count; i ++)
-			{
-				MonoBehaviour script = scripts[i];
-				script.enabled = true;
-			}
+			script.enabled = true;
 		}
+		foreach (MonoBehaviour script in this.blendOutScripts)
 		{
-			int i = 0;
-			MonoBehaviour[] scripts = this.blendOutScripts;
-			for (int count = scripts.Length; i < count; i ++)
-			{
-				MonoBehaviour script = scripts[i];
-				script.enabled = false;
-			}
+			script.enabled = false;
 		}
+		foreach (GameObject go in this.blendChildren)
 		{
-			int i = 0;
-			GameObject[] children = this.blendChildren;
-			int count = children.Length;
-			while (i < count)
+			if (!go.activeSelf)
 			{
-				GameObject go = children[i];
-				if (!go.activeSelf)
-				{
-					go.SetActive(true);
-				}
-				// Each child waits 0.01 seconds before its blendIn message, so ten children add
-				// about 0.1 seconds.
-				yield return new WaitForSeconds(0.01f);
-				go.SendMessage("blendIn", null, SendMessageOptions.DontRequireReceiver);
-				++i;
+				go.SetActive(true);
 			}
+			// Each child waits 0.01 seconds before its blendIn message, so ten children add
+			// about 0.1 seconds.
+			yield return new WaitForSeconds(0.01f);
+			go.SendMessage("blendIn", null, SendMessageOptions.DontRequireReceiver);
 		}
 		if (this.myAnimObject)
 		{
@@ -145,7 +123,6 @@ public class sceneBlendScript : MonoBehaviour
 		// The flag clears without waiting for the animation, so a new blend-in may start while it
 		// still plays.
 		this.blendInActive = false;
-		yield break;
 	}
     
 	public virtual void  justShowMe()
@@ -175,32 +152,17 @@ public class sceneBlendScript : MonoBehaviour
 		{
 			yield return new WaitForSeconds(this.blendOutDelay);
 		}
+		foreach (GameObject sprite in this.blendSprites)
 		{
-			int i = 0;
-			GameObject[] sprites = this.blendSprites;
-			for (int count = sprites.Length; i < count; i ++)
-			{
-				GameObject sprite = sprites[i];
-				sprite.SetActive(true);
-			}
+			sprite.SetActive(true);
 		}
+		foreach (MonoBehaviour script in this.blendInScripts)
 		{
-			int i = 0;
-			MonoBehaviour[] scripts = this.blendInScripts;
-			for (int count = scripts.Length; i < count; i ++)
-			{
-				MonoBehaviour script = scripts[i];
-				script.enabled = false;
-			}
+			script.enabled = false;
 		}
+		foreach (MonoBehaviour script in this.blendOutScripts)
 		{
-			int i = 0;
-			MonoBehaviour[] scripts = this.blendOutScripts;
-			for (int count = scripts.Length; i < count; i ++)
-			{
-				MonoBehaviour script = scripts[i];
-				script.enabled = true;
-			}
+			script.enabled = true;
 		}
 		if ((publicVars.soundEnabled && this.blendOutSound))
 		{
@@ -218,30 +180,20 @@ public class sceneBlendScript : MonoBehaviour
 		{
 			this.myAnimObject.animation.Play(this.blendOutAnimation.name);
 		}
+		foreach (GameObject go in this.blendChildren)
 		{
-			int i = 0;
-			GameObject[] children = this.blendChildren;
-			for (int count = children.Length; i < count; i ++)
+			if (!go.activeSelf)
 			{
-				GameObject go = children[i];
-				if (!go.activeSelf)
-				{
-					go.SetActive(true);
-				}
-				go.SendMessage("blendOut", null, SendMessageOptions.DontRequireReceiver);
+				go.SetActive(true);
 			}
+			go.SendMessage("blendOut", null, SendMessageOptions.DontRequireReceiver);
 		}
 		// Everything started above gets blendDuration seconds, 1.5 by default, before the sprites
 		// are hidden.
 		yield return new WaitForSeconds(this.blendDuration);
+		foreach (GameObject sprite in this.blendSprites)
 		{
-			int i = 0;
-			GameObject[] sprites = this.blendSprites;
-			for (int count = sprites.Length; i < count; i ++)
-			{
-				GameObject sprite = sprites[i];
-				sprite.SetActive(false);
-			}
+			sprite.SetActive(false);
 		}
 		this.blendOutActive = false;
 		if (this.disableAfterFinish)
@@ -249,7 +201,6 @@ public class sceneBlendScript : MonoBehaviour
 			// Deactivating the object also stops any coroutine still running on it.
 			this.gameObject.SetActive(false);
 		}
-		yield break;
 	}
     
 	public virtual void  Main()

@@ -147,7 +147,6 @@ public class sceneLoadBehaviour : MonoBehaviour
 			yield return new WaitForSeconds(1f);
 		}
 		this.myAsync.allowSceneActivation = true;
-		yield break;
 	}
     
 	public virtual IEnumerator loadAdverts(string serverURL)
@@ -241,7 +240,6 @@ public class sceneLoadBehaviour : MonoBehaviour
 		{
 			this.myCameraObject.animation.Play();
 		}
-		yield break;
 	}
     
 	public virtual IEnumerator loadAdvertsAlt(string serverURL)

@@ -84,23 +84,13 @@ public class screenOrientationScript : MonoBehaviour
 		}
 		isBig = true;
 		isSmall = false;
+		foreach (GameObject target in this.myScaleGO)
 		{
-			int i = 0;
-			GameObject[] scaleTargets = this.myScaleGO;
-			for (int count = scaleTargets.Length; i < count; i ++)
-			{
-			GameObject target = scaleTargets[i];
 			target.transform.localScale = this.bigScaleVector;
-			}
 		}
+		foreach (GameObject target in this.myOffsetGO)
 		{
-			int i = 0;
-			GameObject[] offsetTargets = this.myOffsetGO;
-			for (int count = offsetTargets.Length; i < count; i ++)
-			{
-			GameObject target = offsetTargets[i];
 			target.transform.localPosition = (target.transform.localPosition + this.offsetVector);
-			}
 		}
 	}
     
@@ -112,23 +102,13 @@ public class screenOrientationScript : MonoBehaviour
 		}
 		isSmall = true;
 		isBig = false;
+		foreach (GameObject target in this.myScaleGO)
 		{
-			int i = 0;
-			GameObject[] scaleTargets = this.myScaleGO;
-			for (int count = scaleTargets.Length; i < count; i ++)
-			{
-			GameObject target = scaleTargets[i];
 			target.transform.localScale = this.smallScaleVector;
-			}
 		}
+		foreach (GameObject target in this.myOffsetGO)
 		{
-			int i = 0;
-			GameObject[] offsetTargets = this.myOffsetGO;
-			for (int count = offsetTargets.Length; i < count; i ++)
-			{
-			GameObject target = offsetTargets[i];
 			target.transform.localPosition = (target.transform.localPosition - this.offsetVector);
-			}
 		}
 	}
     

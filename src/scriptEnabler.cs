@@ -21,14 +21,9 @@ public class scriptEnabler : MonoBehaviour
 	/// </summary>
 	public virtual void  enableMe()
 	{
+		foreach (MonoBehaviour script in this.myScripts)
 		{
-			int i = 0;
-			MonoBehaviour[] scripts = this.myScripts;
-			for (int count = scripts.Length; i < count; i ++)
-			{
-			MonoBehaviour script = scripts[i];
 			script.enabled = true;
-			}
 		}
 	}
     

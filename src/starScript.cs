@@ -30,8 +30,7 @@ public class starScript : MonoBehaviour
 	{
 		myStarIcon.SetActive(true);
 		myStarIcon.SendMessage("blendOut", null, SendMessageOptions.DontRequireReceiver);
-		GameObject[] array = myDisableParticle;
-		foreach (GameObject particle in array)
+		foreach (GameObject particle in myDisableParticle)
 		{
 			// Each effect keeps its prefab rotation, not the star's.
 			Instantiate(particle, transform.position, particle.transform.rotation);

@@ -13,13 +13,11 @@ public class switch_IPHONE_ANDROID : MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
-		GameObject[] array = myANDROID_CONTENT;
-		foreach (GameObject androidContent in array)
+		foreach (GameObject androidContent in myANDROID_CONTENT)
 		{
 			androidContent.SetActive(true);
 		}
-		GameObject[] array2 = myIPHONE_CONTENT;
-		foreach (GameObject iphoneContent in array2)
+		foreach (GameObject iphoneContent in myIPHONE_CONTENT)
 		{
 			iphoneContent.SetActive(false);
 		}

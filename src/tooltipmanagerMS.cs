@@ -44,11 +44,8 @@ public class tooltipmanagerMS : MonoBehaviour
     public virtual System.Collections.IEnumerator initTooltips()
     {
         tooltipArray = new UnityScript.Lang.Array();
-        var i = 0;
-        var list = tooltips;
-        for (var count = list.Length; i < count; i++)
+        foreach (var item in tooltips)
         {
-            var item = list[i];
             item.SetActive(true);
             item.SendMessage("initMe", null, SendMessageOptions.DontRequireReceiver);
         }
@@ -56,20 +53,15 @@ public class tooltipmanagerMS : MonoBehaviour
         // The wait gives each initMe receiver a frame to deactivate its tooltip if it should not
         // be shown.
         yield return new WaitForSeconds(0.01f);
+        foreach (var item in tooltips)
         {
-            var j = 0;
-            var list2 = tooltips;
-            for (var count2 = list2.Length; j < count2; j++)
+            if (!item.activeSelf)
             {
-                var item = list2[j];
-                if (!item.activeSelf)
-                {
-                    continue;
-                }
-
-                tooltipArray.Push(item);
-                item.SetActive(false);
+                continue;
             }
+
+            tooltipArray.Push(item);
+            item.SetActive(false);
         }
     }
 

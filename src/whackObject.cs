@@ -64,11 +64,8 @@ public class whackObject : MonoBehaviour
     {
         transform.localPosition = startOffset;
         yield return new WaitForSeconds(0.01f);
-        var i = 0;
-        var scripts = objectAppearScript;
-        for (var count = scripts.Length; i < count; i++)
+        foreach (var item in objectAppearScript)
         {
-            var item = scripts[i];
             item.enabled = true;
         }
 
@@ -101,7 +98,7 @@ public class whackObject : MonoBehaviour
         dumPosition = UnityEngine.Random.Range(0, objectAppearParticles.Length);
         // Appear particles take this object's rotation; the other effects use the prefab's own
         // rotation.
-        var newParticles = (GameObject) UnityEngine.Object.Instantiate(objectAppearParticles[dumPosition], transform.position, transform.rotation);
+        UnityEngine.Object.Instantiate(objectAppearParticles[dumPosition], transform.position, transform.rotation);
     }
 
     /// <summary>
@@ -122,11 +119,8 @@ public class whackObject : MonoBehaviour
             animation.Play(objectDisappearAnim[UnityEngine.Random.Range(0, objectDisappearAnim.Length)].name);
         }
 
-        var i = 0;
-        var scripts = objectDisappearScript;
-        for (var count = scripts.Length; i < count; i++)
+        foreach (var item in objectDisappearScript)
         {
-            var item = scripts[i];
             item.enabled = true;
         }
 
@@ -142,11 +136,8 @@ public class whackObject : MonoBehaviour
         }
 
         isWhacked = true;
-        var i = 0;
-        var scripts = objectDisappearScript;
-        for (var count = scripts.Length; i < count; i++)
+        foreach (var item in objectDisappearScript)
         {
-            var item = scripts[i];
             item.enabled = true;
         }
 
@@ -167,7 +158,7 @@ public class whackObject : MonoBehaviour
         if (objectDisappearParticles.Length > 0)
         {
             dumPosition = UnityEngine.Random.Range(0, objectDisappearParticles.Length);
-            var dumPart = (GameObject) UnityEngine.Object.Instantiate(objectDisappearParticles[dumPosition], transform.position, objectDisappearParticles[dumPosition].transform.rotation);
+            UnityEngine.Object.Instantiate(objectDisappearParticles[dumPosition], transform.position, objectDisappearParticles[dumPosition].transform.rotation);
         }
 
         UnityEngine.Object.Destroy(gameObject, 1);
@@ -185,11 +176,8 @@ public class whackObject : MonoBehaviour
         }
 
         isWhacked = true;
-        var i = 0;
-        var scripts = whackScript;
-        for (var count = scripts.Length; i < count; i++)
+        foreach (var item in whackScript)
         {
-            var item = scripts[i];
             item.enabled = true;
         }
 
@@ -210,14 +198,14 @@ public class whackObject : MonoBehaviour
         if (whackParticles.Length > 0)
         {
             dumPosition = UnityEngine.Random.Range(0, whackParticles.Length);
-            var newParticles = (GameObject) UnityEngine.Object.Instantiate(whackParticles[dumPosition], transform.position, whackParticles[dumPosition].transform.rotation);
+            UnityEngine.Object.Instantiate(whackParticles[dumPosition], transform.position, whackParticles[dumPosition].transform.rotation);
         }
 
         // A second particle set is drawn independently, so a hit can spawn two effects.
         if (whackParticles2.Length > 0)
         {
             dumPosition = UnityEngine.Random.Range(0, whackParticles2.Length);
-            var newParticles2 = (GameObject) UnityEngine.Object.Instantiate(whackParticles2[dumPosition], transform.position, whackParticles2[dumPosition].transform.rotation);
+            UnityEngine.Object.Instantiate(whackParticles2[dumPosition], transform.position, whackParticles2[dumPosition].transform.rotation);
         }
 
         UnityEngine.Object.Destroy(gameObject, 1);
