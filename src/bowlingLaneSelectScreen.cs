@@ -26,7 +26,7 @@ public class bowlingLaneSelectScreen : MonoBehaviour
 	{
 		publicVars.isPaused = true;
 		publicVars.lastPlayer = 0;
-		this.myHighScoreLabel.text = PlayerPrefs.GetInt((("Lane_" + publicVars.lastLane) + "_highscore")).ToString();
+		this.myHighScoreLabel.text = PlayerPrefs.GetInt("Lane_" + publicVars.lastLane + "_highscore").ToString();
 		this.myLaneName.text = publicVars.laneLabel[publicVars.lastLane];
 		this.updateLane();
 		// When the game is already loaded, the screen hides itself straight away instead of
@@ -44,7 +44,7 @@ public class bowlingLaneSelectScreen : MonoBehaviour
 	public void activateMe()
 	{
 		publicVars.lastPlayer = 0;
-		this.myHighScoreLabel.text = PlayerPrefs.GetInt((("Lane_" + publicVars.lastLane) + "_highscore")).ToString();
+		this.myHighScoreLabel.text = PlayerPrefs.GetInt("Lane_" + publicVars.lastLane + "_highscore").ToString();
 	}
 
 	public void disableMe()
@@ -78,7 +78,7 @@ public class bowlingLaneSelectScreen : MonoBehaviour
 			this.myNameGO.SetActive(true);
 			// Player names come from the saved monster ID of the current player, keyed like
 			// "0MonsterID"; a missing name shows "CRAZY MONSTER".
-			this.myNameGO.SendMessage("SetName", PlayerPrefs.GetString((("monster_" + PlayerPrefs.GetInt(publicVars.lastPlayer + "MonsterID", 0)) + "_name"), "CRAZY MONSTER"), SendMessageOptions.DontRequireReceiver);
+			this.myNameGO.SendMessage("SetName", PlayerPrefs.GetString("monster_" + PlayerPrefs.GetInt(publicVars.lastPlayer + "MonsterID", 0) + "_name", "CRAZY MONSTER"), SendMessageOptions.DontRequireReceiver);
 		}
 		this.myPlayGround.SendMessage("startGame", publicVars.round, SendMessageOptions.DontRequireReceiver);
 	}
@@ -92,7 +92,7 @@ public class bowlingLaneSelectScreen : MonoBehaviour
 			publicVars.addCoins(-publicVars.lanePrices[publicVars.lastLane]);
 			this.buyDoneImage.SetActive(true);
 			this.buyDoneImage.SendMessage("blendOut", null, SendMessageOptions.DontRequireReceiver);
-			PlayerPrefs.SetInt((("Lane_" + publicVars.lastLane) + "_unlocked"), 1);
+			PlayerPrefs.SetInt("Lane_" + publicVars.lastLane + "_unlocked", 1);
 			this.updateLane();
 		}
 		else
@@ -136,10 +136,10 @@ public class bowlingLaneSelectScreen : MonoBehaviour
 
 	public void updateLane()
 	{
-		this.myHighScoreLabel.text = PlayerPrefs.GetInt((("Lane_" + publicVars.lastLane) + "_highscore")).ToString();
+		this.myHighScoreLabel.text = PlayerPrefs.GetInt("Lane_" + publicVars.lastLane + "_highscore").ToString();
 		// A lane counts as unlocked only when its saved flag is exactly 1; the price shows only
 		// while it is locked.
-		if (PlayerPrefs.GetInt((("Lane_" + publicVars.lastLane) + "_unlocked"), 0) == 1)
+		if (PlayerPrefs.GetInt("Lane_" + publicVars.lastLane + "_unlocked", 0) == 1)
 		{
 			foreach (GameObject lockContent in this.myLockContent)  {
 				lockContent.SetActive(false);

@@ -83,7 +83,7 @@ public class sceneBlendScript : MonoBehaviour
 		{
 			sprite.SetActive(true);
 		}
-		if ((publicVars.soundEnabled && this.blendInSound))
+		if (publicVars.soundEnabled && this.blendInSound)
 		{
 			if (this.myAudioSource)
 			{
@@ -164,7 +164,7 @@ public class sceneBlendScript : MonoBehaviour
 		{
 			script.enabled = true;
 		}
-		if ((publicVars.soundEnabled && this.blendOutSound))
+		if (publicVars.soundEnabled && this.blendOutSound)
 		{
 			if (this.myAudioSource)
 			{

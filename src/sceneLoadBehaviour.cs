@@ -80,7 +80,7 @@ public class sceneLoadBehaviour : MonoBehaviour
 	{
 		// loadStarted guards against starting a second async load once an advert reply or this
 		// timeout has started one.
-		if ((Time.realtimeSinceStartup > myTolerateTime && !loadStarted))
+		if (Time.realtimeSinceStartup > myTolerateTime && !loadStarted)
 		{
 			loadStarted = true;
 			advertReturn = true;
@@ -97,7 +97,7 @@ public class sceneLoadBehaviour : MonoBehaviour
 		{
 			return;
 		}
-		if ((Time.realtimeSinceStartup > nextRefresh && this.startedLoading))
+		if (Time.realtimeSinceStartup > nextRefresh && this.startedLoading)
 		{
 			if (this.myFirstProgress)
 			{
@@ -232,11 +232,11 @@ public class sceneLoadBehaviour : MonoBehaviour
 	public virtual IEnumerator delayCamDrive()
 	{
 		yield return new WaitForSeconds(0.5f);
-		if ((this.myPushObject && this.myPushObject.animation))
+		if (this.myPushObject && this.myPushObject.animation)
 		{
 			this.myPushObject.animation.Play();
 		}
-		if ((this.myCameraObject && this.myCameraObject.animation))
+		if (this.myCameraObject && this.myCameraObject.animation)
 		{
 			this.myCameraObject.animation.Play();
 		}

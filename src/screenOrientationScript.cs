@@ -48,14 +48,14 @@ public class screenOrientationScript : MonoBehaviour
 			ScreenOrientation orientation = Screen.orientation;
 			// Landscape means big and portrait means small; face-up, face-down and unknown
 			// orientations count as small.
-			if ((orientation == ScreenOrientation.LandscapeRight || orientation == ScreenOrientation.LandscapeLeft))
+			if (orientation == ScreenOrientation.LandscapeRight || orientation == ScreenOrientation.LandscapeLeft)
 			{
 				if (!this.isBig)
 				{
 					makeBig();
 				}
 			}
-			else if ((orientation == ScreenOrientation.Portrait || orientation == ScreenOrientation.PortraitUpsideDown))
+			else if (orientation == ScreenOrientation.Portrait || orientation == ScreenOrientation.PortraitUpsideDown)
 			{
 				if (!this.isSmall)
 				{
