@@ -122,22 +122,22 @@ public class advertisementManager : MonoBehaviour
 		else
 		{
 			formText = w.text;
-			System.Collections.Generic.List<string> testText = new System.Collections.Generic.List<string>();
+			System.Collections.Generic.List<string> replyFields = new System.Collections.Generic.List<string>();
 			int i = 0;
 			int si = 0;
 			for(i = 0; i < (formText.Length - 5); i++)
 			{
 				if(formText.Substring(i, 5).Contains("_AND_"))
 				{
-					testText.Add(formText.Substring(si, i - si));
+					replyFields.Add(formText.Substring(si, i - si));
 					i += 5;
 					si = i;
 				}
 			}
-			testText.Add(formText.Substring(si, formText.Length - si));
+			replyFields.Add(formText.Substring(si, formText.Length - si));
 			si = 0;
 			
-			foreach(string x in testText)
+			foreach(string x in replyFields)
 			{
 				for(i = 0; i < (x.Length - 4); i++)
 				{
@@ -251,22 +251,22 @@ public class advertisementManager : MonoBehaviour
 		else
 		{
 			formText = w.text;
-			System.Collections.Generic.List<string> testText = new System.Collections.Generic.List<string>();
+			System.Collections.Generic.List<string> replyFields = new System.Collections.Generic.List<string>();
 			int i = 0;
 			int si = 0;
 			for(i = 0; i < (formText.Length - 5); i++)
 			{
 				if(formText.Substring(i, 5).Contains("_AND_"))
 				{
-					testText.Add(formText.Substring(si, i - si));
+					replyFields.Add(formText.Substring(si, i - si));
 					i += 5;
 					si = i;
 				}
 			}
-			testText.Add(formText.Substring(si, formText.Length - si));
+			replyFields.Add(formText.Substring(si, formText.Length - si));
 			si = 0;
 			
-			foreach(string x in testText)
+			foreach(string x in replyFields)
 			{
 				for(i = 0; i < (x.Length - 4); i++)
 				{

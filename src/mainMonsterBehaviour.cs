@@ -35,7 +35,7 @@ public class mainMonsterBehaviour : MonoBehaviour
 
     private Vector3 resetPosition = new();
 
-    private float maxJumpHeigt = 1f;
+    private float maxJumpHeight = 1f;
 
     private float dumJumpHeight = 0f;
 
